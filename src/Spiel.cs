@@ -180,6 +180,9 @@ namespace AirSuP
             graphics = new GraphicsDeviceManager(this);
             // Game.Content is used for content that persists the entire game
             Content.RootDirectory = "Content";
+#if WINDOWS
+            istPCversion = true;
+#endif
 
             // Create the Gamer Services component 
             //      and add it to the Components collection

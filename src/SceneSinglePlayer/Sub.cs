@@ -27,6 +27,35 @@ namespace AirSuP.SceneSinglePlayer
     }
 
 
+    // Eigenschaften eines Flugzeug- oder Raketentyps (Geschwindigkeit in Pixel je Frame, Winkel in Grad)
+    public class AircraftType
+    {
+        public float maxSpeed;            // Höchstgeschwindigkeit
+        public float minSpeed;            // Mindestgeschwindigkeit
+        public float acceleration;        // Beschleunigung je Frame
+        public float turnRate;            // Drehrate in Grad je Frame
+        public float takeOffSpeed;        // Abhebegeschwindigkeit
+        public float engagementRange;     // Reichweite der Zielerfassung
+        public float maxATA;              // größter Winkel Flugachse zum Ziel
+        public float minTAA;              // kleinster Aspektwinkel des Ziels
+        public int missileLaunchDelay;    // Frames zwischen zwei Raketenstarts
+        public int maxShots;              // Raketen im Magazin
+        public int maxFuel;               // Treibstoff (Frames)
+    }
+
+
+    // Kamera: position ist die linke obere Ecke des Bildausschnitts in Weltpixeln
+    public class Camera
+    {
+        public Vector2 position;
+
+        public Matrix TransformMatrix
+        {
+            get { return Matrix.CreateTranslation(-position.X, -position.Y, 0); }
+        }
+    }
+
+
     // Enum Status Spiel
 
     enum SpielStatus
