@@ -2619,7 +2619,7 @@ namespace AirSuP.SceneSinglePlayer
                 if ( pAircraft.Heading >= 180 )
                 {
                     //turn left
-                    if ( playerAircraft.Heading < windheading )
+                    if ( pAircraft.Heading < windheading )
                     {
                         pAircraft.changeFlightDirection(1);
                         pAircraft.changeFlightDirection(1);
@@ -2647,7 +2647,7 @@ namespace AirSuP.SceneSinglePlayer
                 //player is turning towards 0 degrees
                 else
                 {
-                    if ( playerAircraft.Heading > windheading )
+                    if ( pAircraft.Heading > windheading )
                     {
                         //turn right
                         pAircraft.changeFlightDirection(-1);
@@ -2658,7 +2658,7 @@ namespace AirSuP.SceneSinglePlayer
                         // Mirror of the case above, for a heading below the wind heading. Example:
                         // heading 20, wind 300 gives 280, which is 180 or more, so turn -1 twice
                         // to cross 0.
-                        float aheading = windheading - playerAircraft.Heading;
+                        float aheading = windheading - pAircraft.Heading;
 
                         if ( aheading >= 180 )
                         {
