@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using AirSuP.SceneSinglePlayer;
@@ -20,8 +19,6 @@ namespace AirSuP.Tests
         private readonly SpielFixture f;
 
         public EinsatzTests(SpielFixture fixture) { f = fixture; }
-
-        private List<Cue> Effekte { get { return SpielFixture.Feld<List<Cue>>(f.Audio, "mySoundFX"); } }
 
         /// <summary>Eine stehende Allaspekt-Rakete, wie sie die SAM-Stellungen starten.</summary>
         private AOmissile Rakete(Vector2 position, float kurs)
@@ -77,7 +74,7 @@ namespace AirSuP.Tests
             Assert.Equal(3, f.Liste<AOmissile>("playerAGMissiles").Count);
             f.Druecke(Keys.Space);
             Assert.Equal(3, f.Liste<AOmissile>("playerAGMissiles").Count);
-            Assert.Contains(Effekte, c => c.Name == "noammo");
+            Assert.Contains(f.Toene, c => c.Name == "noammo");
 
             f.Bilder(250);
             Assert.Equal(1, spieler.MissileShotsLeft);

@@ -16,8 +16,6 @@ namespace AirSuP.Tests
 
         public MenueTests(SpielFixture fixture) { f = fixture; }
 
-        private List<Cue> Effekte { get { return SpielFixture.Feld<List<Cue>>(f.Audio, "mySoundFX"); } }
-
         private float Kategorie(string name)
         {
             AudioCategory kategorie = SpielFixture.Feld<AudioCategory>(f.Audio, name);
@@ -30,7 +28,7 @@ namespace AirSuP.Tests
             f.ZumHauptmenue();
             f.Druecke(Keys.Down);
             Assert.Equal(1, f.Auswahl);
-            Assert.Contains(Effekte, c => c.Name == "menu_navigation");
+            Assert.Contains(f.Toene, c => c.Name == "menu_navigation");
             f.Druecke(Keys.Down, Keys.Down, Keys.Down, Keys.Up);
             Assert.Equal(2, f.Auswahl);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using AirSuP.SceneMenu;
 using AirSuP.SceneSinglePlayer;
@@ -53,6 +54,7 @@ namespace AirSuP.Tests
         public MenuAnimator Animator { get { return Dienst<MenuAnimator>(); } }
         public SinglePlayerManager Einsatz { get { return Dienst<SinglePlayerManager>(); } }
         public AudioKomponente Audio { get { return Dienst<AudioKomponente>(); } }
+        public List<Cue> Toene { get { return Feld<List<Cue>>(Audio, "mySoundFX"); } }
         public string MenueZustand { get { return Feld<object>(Menue, "aktuellesMenue").ToString(); } }
         public int Auswahl { get { return Feld<int>(Menue, "aktuelleAuswahl"); } }
         public string Status { get { return Feld<object>(Einsatz, "myGameStatus").ToString(); } }
