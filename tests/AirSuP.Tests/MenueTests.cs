@@ -54,7 +54,7 @@ namespace AirSuP.Tests
         {
             f.Spiel.MySpielerProfil = new SpielerProfil();
             f.ZumHauptmenue();
-            f.Druecke(Keys.Enter, Keys.Right, Keys.Right, Keys.Right, Keys.Enter);
+            f.Druecke(Keys.Enter, Keys.Escape, Keys.Enter, Keys.Right, Keys.Right, Keys.Right, Keys.Enter);
             Assert.Equal("NeuesSpielMenue", f.MenueZustand);
             Assert.Equal(3, SpielFixture.Feld<int>(f.Menue, "aktuelleLevelSelection"));
 

@@ -23,6 +23,7 @@ namespace AirSuP.Tests
         public readonly string Home;
         /// <summary>Welche Szene in jedem Bild des Starts zu sehen war, Wiederholungen zusammengefasst.</summary>
         public readonly List<string> StartVerlauf = new List<string>();
+        public readonly string StartMusik;
         private readonly List<Keys> tasten;
 
         public SpielFixture()
@@ -35,7 +36,7 @@ namespace AirSuP.Tests
             Spiel.IsFixedTimeStep = false;
             tasten = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
-            do
+            for (int bild = 0; bild < 1000 && !(StartVerlauf.Count > 0 && Animator.Enabled); bild++)
             {
                 Spiel.RunOneFrame();
                 string szene = Dienst<VerwalterStart>().Visible ? "Start"
@@ -46,7 +47,7 @@ namespace AirSuP.Tests
                     StartVerlauf.Add(szene);
                 }
             }
-            while (StartVerlauf.Count < 8 && !Animator.Enabled);
+            StartMusik = Feld<Cue>(Audio, "myMusic").Name;
         }
 
         public T Dienst<T>() { return (T)Spiel.Services.GetService(typeof(T)); }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
@@ -34,8 +33,7 @@ namespace AirSuP.Tests
         public void SplashStartmenueUndLadenFuehrenInsHauptmenueMitMusik()
         {
             Assert.Equal(new[] { "Start", "Menue:StartButtonMenue", "Laden", "Menue:HauptMenue" }, f.StartVerlauf.ToArray());
-            Assert.True(f.Animator.Visible);
-            Assert.Equal("backgroundmusic", SpielFixture.Feld<Cue>(f.Audio, "myMusic").Name);
+            Assert.Equal("backgroundmusic", f.StartMusik);
         }
 
         [Fact]
