@@ -2602,7 +2602,7 @@ namespace AirSuP.SceneSinglePlayer
             {
                 windSpeedVector = HilfsKlasse.berechneGegenwindVektor( WeltBreite, WeltHoehe, pAircraft.Position );
                 
-                //depending on wind vector direction, adjust the player aircraft's heading
+                //depending on wind vector direction, adjust the aircraft's heading
                 float windheading = HilfsKlasse.berechneFlugRichtung( windSpeedVector );
 
                 //check that the initial player heading is also between 0 and 360
@@ -2615,7 +2615,7 @@ namespace AirSuP.SceneSinglePlayer
                     windheading -= 360;
                 }
 
-                //if player is near 0 degrees
+                //if aircraft is near 0 degrees
                 if ( pAircraft.Heading >= 180 )
                 {
                     //turn left
@@ -2644,7 +2644,7 @@ namespace AirSuP.SceneSinglePlayer
                         }
                     }
                 }
-                //player is turning towards 0 degrees
+                //aircraft is turning towards 0 degrees
                 else
                 {
                     if ( pAircraft.Heading > windheading )
