@@ -96,9 +96,8 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         public void updateSourceRectangle(int pNewIndex)
         {
-            // Compares the offset to the absolute column, so an unchanged offset may still rebuild
-            // the rectangle.
-            if (pNewIndex != this.IndexAktuellesSprite)
+            // Compares the offset to the current column's offset from the start column.
+            if (pNewIndex != this.IndexAktuellesSprite - this.IndexStartSprite)
             {
                 if (pNewIndex < 0)
                 { this.IndexAktuellesSprite = Math.Max(this.IndexStartSprite + pNewIndex, 0); }

@@ -121,6 +121,13 @@ namespace AirSuP.Tests
             }
             Assert.True(ziel.IsAlive);
             Assert.False(ziel.isDamaged());
+
+            // Blatt mit fünf Spalten: Versatz -2 zeigt Spalte 0, Versatz 0 wieder die Mitte.
+            Texture2D blatt = new Texture2D(f.Spiel.GraphicsDevice, 50, 10);
+            Sprite sprite = new Sprite(ref blatt, 5, 1, 10, 10);
+            sprite.updateSourceRectangle(-2);
+            sprite.updateSourceRectangle(0);
+            Assert.Equal(20, sprite.sourceRectangle.X);
         }
 
         [Fact]
