@@ -206,7 +206,7 @@ namespace AirSuP.SceneSinglePlayer
         {
             // Ground targets use depth 0.43/0.44 instead of 0.23/0.24, so their explosions sort
             // separately from air explosions.
-            for (int i = 0; i < 24; i++) { AddExplosionSparks(position, 60, 0.23f); }
+            for (int i = 0; i < 24; i++) { AddExplosionSparks(position, 60, 0.43f); }
             for (int i = 0; i < 16; i++) { AddExplosionFireball(position, 80, 0.43f); }
             // The 0.001 step gives each of the 6 puffs its own depth (0.440 to 0.445), so their
             // overlap order is fixed.
