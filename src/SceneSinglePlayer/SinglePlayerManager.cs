@@ -1336,7 +1336,14 @@ namespace AirSuP.SceneSinglePlayer
             }
 
             //move aircraft, check for out of bounds condition
-            moveAircraft( playerAircraft );
+            if ( !moveAircraft( playerAircraft ) )
+            {
+                //aircraft must have run out of bounds, that means crash
+                myVerwalterEffekte.addAircraftExplosion( playerAircraft.Position );
+                myAudioKomponente.playSoundFXExplosionMedium();
+                playerAircraft.IsAlive = false;
+                return;
+            }
 
             //check for missile collisions again, after new position has been updated
             foreach ( AOmissile missile in enemyMissiles )
