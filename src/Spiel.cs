@@ -827,7 +827,7 @@ Exit();
                 // Wait for the WaitHandle to become signaled.
                 result.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = pDevice.EndOpenContainer(result);
+                using StorageContainer container = pDevice.EndOpenContainer(result);
 
                 // Close the wait handle.
                 result.AsyncWaitHandle.Close();
@@ -842,7 +842,7 @@ Exit();
                 }
 
                 // Create the file.
-                Stream stream = container.CreateFile(filename);
+                using Stream stream = container.CreateFile(filename);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(SpielOptionen));
 
@@ -883,7 +883,7 @@ Exit();
                 // Wait for the WaitHandle to become signaled.
                 result.AsyncWaitHandle.WaitOne();
 
-                StorageContainer container = pDevice.EndOpenContainer(result);
+                using StorageContainer container = pDevice.EndOpenContainer(result);
 
                 // Close the wait handle.
                 result.AsyncWaitHandle.Close();
@@ -898,7 +898,7 @@ Exit();
                 }
 
                 // Create the file.
-                Stream stream = container.CreateFile(filename);
+                using Stream stream = container.CreateFile(filename);
 
                 XmlSerializer serializer = new XmlSerializer(typeof(SpielerProfil));
 
