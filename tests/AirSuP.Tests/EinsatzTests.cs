@@ -12,7 +12,7 @@ using Xunit;
 
 namespace AirSuP.Tests
 {
-    /// <summary>Einsatz 1: Flug, Waffen, Gegner, Einsatzende und Pause (Jobs 5 bis 9).</summary>
+    /// <summary>Einsatz 1: Flug, Waffen, Gegner, Einsatzende und Pause.</summary>
     [Collection("Spiel")]
     public class EinsatzTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AirSuP.Tests
 {
-    /// <summary>Hauptmenü, Einsatzauswahl, Optionen, Anleitung und Beenden (Jobs 3, 4, 10, 11, 12).</summary>
+    /// <summary>Hauptmenü, Einsatzauswahl, Optionen, Anleitung und Beenden.</summary>
     [Collection("Spiel")]
     public class MenueTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace AirSuP.Tests
 {
-    /// <summary>Die Regeln unter den Jobs: Zielerfassung, Gegenwind und Freischaltung.</summary>
+    /// <summary>Die Regeln des Spiels: Zielerfassung, Gegenwind und Freischaltung.</summary>
     [Collection("Spiel")]
     public class RegelTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AirSuP.Tests
 {
-    /// <summary>Start, Laden und Spielstände (Jobs 1, 2, 13).</summary>
+    /// <summary>Start, Laden und Spielstände.</summary>
     [Collection("Spiel")]
     public class StartTests
     {
