@@ -214,8 +214,8 @@ namespace AirSuP
                     {
                         optionen = new SpielOptionen();
                         // die Option auf Standard setzen
-                        optionen.musicVolume = 2.0f;
-                        optionen.soundFXVolume = 2.0f;
+                        optionen.musicVolume = Konstanten.DefaultVolumeMusic;
+                        optionen.soundFXVolume = Konstanten.DefaultVolumeSoundFX;
                     }
 
                     stream.Close();  container.Dispose();
@@ -233,8 +233,8 @@ namespace AirSuP
         /// </summary>
         private void DoDefaultPreferences()
         {
-            ((Spiel)Game).LautstaerkeMusik = 2;
-            ((Spiel)Game).LautstaerkeEffekte = 2;
+            ((Spiel)Game).LautstaerkeMusik = Konstanten.DefaultVolumeMusic;
+            ((Spiel)Game).LautstaerkeEffekte = Konstanten.DefaultVolumeSoundFX;
             isLoadingPrefs = false;
             loadedPrefs = true;
         }
@@ -288,7 +288,7 @@ namespace AirSuP
                     {
                         // A profile is accepted only with exactly 64 entries in completedLevels;
                         // any other length or null falls back to a fresh profile.
-                        if (spielerProfil.completedLevels.Length == 64)
+                        if (spielerProfil.completedLevels.Length == Konstanten.MaxLevelNo)
                         {
                             ((Spiel)Game).MySpielerProfil = spielerProfil;
                             isLoadingProfile = false;

@@ -28,7 +28,7 @@ namespace AirSuP
         #region ATTRIBUTES
 
         public int punkteStand;
-        public bool[] completedLevels = new bool[64];
+        public bool[] completedLevels = new bool[Konstanten.MaxLevelNo];
 
         #endregion
 
@@ -155,13 +155,13 @@ namespace AirSuP
         public float LautstaerkeMusik
         {
             get { return lautstaerkeMusik; }
-            set { lautstaerkeMusik = Math.Min(5f, value); }
+            set { lautstaerkeMusik = Math.Min(Konstanten.MaxVolumeMusic, value); }
         }
 
         public float LautstaerkeEffekte
         {
             get { return lautstaerkeEffekte; }
-            set { lautstaerkeEffekte = Math.Min(5f, value); }
+            set { lautstaerkeEffekte = Math.Min(Konstanten.MaxVolumeFX, value); }
         }
 
         public StorageDevice Device
@@ -205,11 +205,11 @@ namespace AirSuP
         {
             MyPlayerIndex = PlayerIndex.One;
             MyPlayerUsesGamepad = true;
-            lautstaerkeMusik = 2f;
-            lautstaerkeEffekte = 2f;
+            lautstaerkeMusik = Konstanten.DefaultVolumeMusic;
+            lautstaerkeEffekte = Konstanten.DefaultVolumeSoundFX;
 
             mySpielerProfil = new SpielerProfil();
-            mySpielerProfil.completedLevels = new bool[64];
+            mySpielerProfil.completedLevels = new bool[Konstanten.MaxLevelNo];
 
             audioKomponente = new AudioKomponente(this);
             Components.Add(audioKomponente);
