@@ -245,13 +245,13 @@ namespace AirSuP.SceneMenu
 			// The thumbstick repeats while it is held, but only after the 15-frame countdown set
 			// by each move. D-pad and keys fire only on the press edge, so holding them does not
 			// repeat.
-			if(((myThumbsticks.Left.Y>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
+			if(((myThumbsticks.Left.Y>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
 			{
-				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
-			if(((myGamePadState.ThumbSticks.Left.Y<-0.3f)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down)))
+			if(((myGamePadState.ThumbSticks.Left.Y<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down)))
 			{
-				if(aktuelleAuswahl<MainMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl<MainMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
 		}
 
@@ -279,13 +279,13 @@ namespace AirSuP.SceneMenu
 			else
 			{
 				var myThumbsticks=myGamePadState.ThumbSticks;
-				if(((myThumbsticks.Left.X<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
+				if(((myThumbsticks.Left.X<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
 				{
-					if(aktuelleAuswahl>0){aktuelleAuswahl--;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+					if(aktuelleAuswahl>0){aktuelleAuswahl--;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 				}
-				if(((myGamePadState.ThumbSticks.Left.X>0.3f)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right)))
+				if(((myGamePadState.ThumbSticks.Left.X>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right)))
 				{
-					if(aktuelleAuswahl<MissionSelectMenuEntries.Count-1){aktuelleAuswahl++;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+					if(aktuelleAuswahl<MissionSelectMenuEntries.Count-1){aktuelleAuswahl++;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 				}
 			}
 		}
@@ -350,19 +350,19 @@ namespace AirSuP.SceneMenu
 				}
 			}
 			var myThumbsticks=myGamePadState.ThumbSticks;
-			if(((myThumbsticks.Left.Y>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
+			if(((myThumbsticks.Left.Y>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
 			{
-				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
-			if(((myGamePadState.ThumbSticks.Left.Y<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
-				if(aktuelleAuswahl<OptionsMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
-			if(((myGamePadState.ThumbSticks.Left.X<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
+			if(((myGamePadState.ThumbSticks.Left.Y<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
+				if(aktuelleAuswahl<OptionsMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
+			if(((myGamePadState.ThumbSticks.Left.X<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
 			{
 				if(aktuelleAuswahl==0)
 				{
 					// Volume moves in 0.5 steps and is clamped at 0 on the way down. There is no
 					// upper clamp on the way up.
-					var tempLautstaerke=((Spiel)Game).LautstaerkeEffekte-0.5f;
+					var tempLautstaerke=((Spiel)Game).LautstaerkeEffekte-Konstanten.DefaultVolumeIncr;
 					if(tempLautstaerke<0f)tempLautstaerke=0f;
 					((Spiel)Game).LautstaerkeEffekte=tempLautstaerke;
 					audioKomponente.lautStaerkeAktualisieren();
@@ -370,30 +370,30 @@ namespace AirSuP.SceneMenu
 				}
 				else if(aktuelleAuswahl==1)
 				{
-					var tempLautstaerke=((Spiel)Game).LautstaerkeMusik-0.5f;
+					var tempLautstaerke=((Spiel)Game).LautstaerkeMusik-Konstanten.DefaultVolumeIncr;
 					if(tempLautstaerke<0f)tempLautstaerke=0f;
 					((Spiel)Game).LautstaerkeMusik=tempLautstaerke;
 					audioKomponente.lautStaerkeAktualisieren();
 				}
 				// The countdown is set even when the save entry is selected and nothing changes.
-				thumbStickUpdateCountdown=15;
+				thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;
 			}
-			if(((myGamePadState.ThumbSticks.Left.X>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right))))
+			if(((myGamePadState.ThumbSticks.Left.X>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right))))
 			{
 				if(aktuelleAuswahl==0)
 				{
-					var tempLautstaerke=((Spiel)Game).LautstaerkeEffekte+0.5f;
+					var tempLautstaerke=((Spiel)Game).LautstaerkeEffekte+Konstanten.DefaultVolumeIncr;
 					((Spiel)Game).LautstaerkeEffekte=tempLautstaerke;
 					audioKomponente.lautStaerkeAktualisieren();
 					audioKomponente.playSoundFXExample();
 				}
 				else if(aktuelleAuswahl==1)
 				{
-					var tempLautstaerke=((Spiel)Game).LautstaerkeMusik+0.5f;
+					var tempLautstaerke=((Spiel)Game).LautstaerkeMusik+Konstanten.DefaultVolumeIncr;
 					((Spiel)Game).LautstaerkeMusik=tempLautstaerke;
 					audioKomponente.lautStaerkeAktualisieren();
 				}
-				thumbStickUpdateCountdown=15;
+				thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;
 			}
 		}
 
@@ -419,14 +419,14 @@ namespace AirSuP.SceneMenu
 				if(((Spiel)Game).IsPCversion)
 				{
 					var myThumbsticks=myGamePadState.ThumbSticks;
-					if(((myThumbsticks.Left.X<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
+					if(((myThumbsticks.Left.X<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Left==ButtonState.Pressed&&myLastGamePadState.DPad.Left==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Left)&&myLastKeyboardState.IsKeyUp(Keys.Left))))
 					{
 						// In this menu aktuelleAuswahl picks the page: 0 for keys and 1 for
 						// controls. It is also copied into aktuelleLevelSelection.
-						if(aktuelleAuswahl>0){aktuelleAuswahl--;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+						if(aktuelleAuswahl>0){aktuelleAuswahl--;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 					}
-					if(((myGamePadState.ThumbSticks.Left.X>0.3f)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right)))
-						if(aktuelleAuswahl<1){aktuelleAuswahl++;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+					if(((myGamePadState.ThumbSticks.Left.X>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||(myGamePadState.DPad.Right==ButtonState.Pressed&&myLastGamePadState.DPad.Right==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Right)&&myLastKeyboardState.IsKeyUp(Keys.Right)))
+						if(aktuelleAuswahl<1){aktuelleAuswahl++;aktuelleLevelSelection=aktuelleAuswahl;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 				}
 			}
 		}
@@ -445,12 +445,12 @@ namespace AirSuP.SceneMenu
 				else if(aktuelleAuswahl==1){aktuellesMenue=menueZustand.HauptMenue;aktuelleAuswahl=3;audioKomponente.playSoundMenuSelection();return;}
 			}
 			var myThumbsticks=myGamePadState.ThumbSticks;
-			if(((myThumbsticks.Left.Y>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
+			if(((myThumbsticks.Left.Y>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
 			{
-				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
-			if(((myGamePadState.ThumbSticks.Left.Y<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
-				if(aktuelleAuswahl<1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+			if(((myGamePadState.ThumbSticks.Left.Y<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
+				if(aktuelleAuswahl<1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 		}
 
 		private void UpdatePausenMenu()
@@ -476,12 +476,12 @@ namespace AirSuP.SceneMenu
 			}
 			//navigating through the view
 			var myThumbsticks=myGamePadState.ThumbSticks;
-			if(((myThumbsticks.Left.Y>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
+			if(((myThumbsticks.Left.Y>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
 			{
-				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
-			if(((myGamePadState.ThumbSticks.Left.Y<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
-				if(aktuelleAuswahl<PauseMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+			if(((myGamePadState.ThumbSticks.Left.Y<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
+				if(aktuelleAuswahl<PauseMenuEntries.Count-1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 		}
 
 		private void UpdatePausenMenuOptionen()
@@ -503,12 +503,12 @@ namespace AirSuP.SceneMenu
 				else if(aktuelleAuswahl==1){aktuellesMenue=menueZustand.PausenMenue;aktuelleAuswahl=2;audioKomponente.playSoundMenuSelection();return;}
 			}
 			var myThumbsticks=myGamePadState.ThumbSticks;
-			if(((myThumbsticks.Left.Y>0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
+			if(((myThumbsticks.Left.Y>Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Up==ButtonState.Pressed&&myLastGamePadState.DPad.Up==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Up)&&myLastKeyboardState.IsKeyUp(Keys.Up))))
 			{
-				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+				if(aktuelleAuswahl>0){aktuelleAuswahl--;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 			}
-			if(((myGamePadState.ThumbSticks.Left.Y<-0.3f)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
-				if(aktuelleAuswahl<1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=15;}
+			if(((myGamePadState.ThumbSticks.Left.Y<-Konstanten.ThumbStickBlindZone)&&(thumbStickUpdateCountdown==0))||((myGamePadState.DPad.Down==ButtonState.Pressed&&myLastGamePadState.DPad.Down==ButtonState.Released)||(myKeyBoardState.IsKeyDown(Keys.Down)&&myLastKeyboardState.IsKeyUp(Keys.Down))))
+				if(aktuelleAuswahl<1){aktuelleAuswahl++;audioKomponente.playSoundMenuNavigation();thumbStickUpdateCountdown=Konstanten.ThumbStickUpdateDelay;}
 		}
 
 		public override void Draw(GameTime gameTime)
@@ -541,25 +541,25 @@ namespace AirSuP.SceneMenu
 		{
 			// The source rectangle crops the background to the viewport size, centred on the
 			// texture. If the viewport is larger than the texture, the offsets go negative.
-			spriteBatch.Draw(txt_background,Vector2.Zero,new Rectangle?(new Rectangle((txt_background.Width-GraphicsDevice.Viewport.Width)/2,(txt_background.Height-GraphicsDevice.Viewport.Height)/2,GraphicsDevice.Viewport.Width,GraphicsDevice.Viewport.Height)),Color.White,0f,Vector2.Zero,1,SpriteEffects.None,0.6f);
+			spriteBatch.Draw(txt_background,Vector2.Zero,new Rectangle?(new Rectangle((txt_background.Width-GraphicsDevice.Viewport.Width)/2,(txt_background.Height-GraphicsDevice.Viewport.Height)/2,GraphicsDevice.Viewport.Width,GraphicsDevice.Viewport.Height)),Color.White,0f,Vector2.Zero,1,SpriteEffects.None,Konstanten.LayerDepthMenuBackground);
 		}
 
 		private void DrawMenuTitle()
 		{
 			var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y-165);
-			spriteBatch.Draw(txt_title,drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+			spriteBatch.Draw(txt_title,drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 		}
 
 		private void DrawStartButtonMenu()
 		{
-			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_hinweis,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);}
-			spriteBatch.Draw(txt_pressStartButton,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_hinweis,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);}
+			spriteBatch.Draw(txt_pressStartButton,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 		}
 
 		private void DrawMainMenu()
 		{
 			//tasten 
-			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);}
+			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);}
 			//erster menuentrag hat keine negative verschiebung
 			var verschiebung=0;
 			//eintrag fuer eintrag zeichnen
@@ -574,7 +574,7 @@ namespace AirSuP.SceneMenu
 				if(aktuelleAuswahl==i)
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(MainMenuSelections.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+					spriteBatch.Draw(MainMenuSelections.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 					// Set only once the selected item is drawn, so items above the selection keep
 					// their plain spacing.
 					verschiebung=myKonstanterOffSetAufschlagUnten;
@@ -582,7 +582,7 @@ namespace AirSuP.SceneMenu
 				else
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(MainMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+					spriteBatch.Draw(MainMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				}
 			}
 		}
@@ -592,7 +592,7 @@ namespace AirSuP.SceneMenu
 			if(((Spiel)Game).IsPCversion)
 			{
 				//tasten 
-				spriteBatch.Draw(txt_keys_newGameMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);
+				spriteBatch.Draw(txt_keys_newGameMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);
 			}
 			// The selected preview is centred on screen. Every other preview is placed relative to
 			// this top-left corner using its distance in index from the selection.
@@ -606,7 +606,7 @@ namespace AirSuP.SceneMenu
 				{
 					zeichenPosition=myMittelpunkt;
 					zeichenSkalierung=1f;
-					zeichenDepetto=0.56f;
+					zeichenDepetto=Konstanten.LayerDepthMenuSelection;
 				}
 				//wenn eintrag nicht selected, dann den skalierten und verschobenen zeichnen
 				else
@@ -619,7 +619,7 @@ namespace AirSuP.SceneMenu
 					if(abstand>0){verschiebung+=myNewGameKonstanterOffSetAufschlagRechts;}
 					zeichenPosition=new Vector2(myMittelpunkt.X+verschiebung,myMittelpunkt.Y);
 					zeichenSkalierung=0.5f;
-					zeichenDepetto=0.58f;
+					zeichenDepetto=Konstanten.LayerDepthMenuEntry;
 				}
 				spriteBatch.Draw(MissionSelectMenuEntries.ElementAt(i),zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenDepetto);
 				//menu-eintraege uebereilander zeichnen
@@ -653,7 +653,7 @@ namespace AirSuP.SceneMenu
 		private void DrawOptionsMenu()
 		{
 			//tasten 
-			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_optionsMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);}
+			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_optionsMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);}
 			//erster menuentrag hat keine negative verschiebung
 			var verschiebung=0;
 			int schrittWeite=20;
@@ -671,12 +671,12 @@ namespace AirSuP.SceneMenu
 					switch(aktuelleAuswahl)
 					{
 						case 0:
-							spriteBatch.Draw(txt_soundfx_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+							spriteBatch.Draw(txt_soundfx_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 							//audio volumen größe darstellen
 							var yPositionMitteHorizontalerstrichinsounds=zPosition+new Vector2(startKoordinateX,0);
 							// One dot per 0.5 of volume, spaced schrittWeite apart starting at
 							// x+421. A volume of 2.0 gives 4 dots at offsets 0, 20, 40 and 60.
-							var zHowMuchDots=(int)(((Spiel)Game).LautstaerkeEffekte/0.5f);
+							var zHowMuchDots=(int)(((Spiel)Game).LautstaerkeEffekte/Konstanten.DefaultVolumeIncr);
 							for(var j=0;j<zHowMuchDots;j++)
 							{
 								var startKoordinateDot=j*schrittWeite;
@@ -684,11 +684,11 @@ namespace AirSuP.SceneMenu
 							}
 							break;
 						case 1:
-							spriteBatch.Draw(txt_music_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+							spriteBatch.Draw(txt_music_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 							//audio volumen größe darstellen
 							var yPositionMitteHorizontalerstrichinmusic=zPosition+new Vector2(startKoordinateX,0);
 							// Same rule for music: 1.5 gives 3 dots.
-							var zHowMuchDots_music=(int)(((Spiel)Game).LautstaerkeMusik/0.5f);
+							var zHowMuchDots_music=(int)(((Spiel)Game).LautstaerkeMusik/Konstanten.DefaultVolumeIncr);
 							for(var j=0;j<zHowMuchDots_music;j++)
 							{
 								var startKoordinateDot=j*schrittWeite;
@@ -696,7 +696,7 @@ namespace AirSuP.SceneMenu
 							}
 							break;
 						case 2:
-							spriteBatch.Draw(txt_save_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+							spriteBatch.Draw(txt_save_select,zPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 							break;
 					}
 					verschiebung=myKonstanterOffSetAufschlagUnten;
@@ -704,7 +704,7 @@ namespace AirSuP.SceneMenu
 				else
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(OptionsMenuEntries.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+					spriteBatch.Draw(OptionsMenuEntries.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				}
 			}
 		}
@@ -732,17 +732,17 @@ namespace AirSuP.SceneMenu
 			var howToKeysPosition=new Vector2(howToControlsPosition.X-txt_howToControls.Width/2,howToControlsPosition.Y);
 			var plusTwoPosition=new Vector2(howToControlsPosition.X+txt_howToControls.Width,howToControlsPosition.Y);
 			// draw tasten keys
-			spriteBatch.Draw(txt_keys_howToMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);
+			spriteBatch.Draw(txt_keys_howToMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);
 			//draw sub-menu
 			if(aktuelleAuswahl==0)
 			{
-				spriteBatch.Draw(txt_howToKeys,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
-				spriteBatch.Draw(txt_howToControls,plusTwoPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,0.58f);
+				spriteBatch.Draw(txt_howToKeys,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
+				spriteBatch.Draw(txt_howToControls,plusTwoPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			}
 			else
 			{
-				spriteBatch.Draw(txt_howToKeys,howToKeysPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,0.58f);
-				spriteBatch.Draw(txt_howToControls,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+				spriteBatch.Draw(txt_howToKeys,howToKeysPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
+				spriteBatch.Draw(txt_howToControls,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 			}
 		}
 
@@ -751,7 +751,7 @@ namespace AirSuP.SceneMenu
 			var myViewport=GraphicsDevice.Viewport;
 			var howToControlsPosition=new Vector2((myViewport.Width-txt_howToControls.Width)/2,(GraphicsDevice.Viewport.Height-txt_howToControls.Height)/2+20);
 			//draw xbox controls overview
-			spriteBatch.Draw(txt_howToControls,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+			spriteBatch.Draw(txt_howToControls,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 		}
 
 		private void DrawExitGameMenu()
@@ -759,24 +759,24 @@ namespace AirSuP.SceneMenu
 			if(((Spiel)Game).IsPCversion)
 			{
 				//tasten 
-				spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);
+				spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);
 			}
 			//questionmark sign
-			spriteBatch.Draw(txt_exit_confirm,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+			spriteBatch.Draw(txt_exit_confirm,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			// Confirm dialogs leave a gap below the question. The gap below OK is wider when OK is
 			// selected, matching the extra spacing after a selected item.
 			var verschiebung=myKonstanterOffSet+myKonstanterOffSetAufschlagUnten;
 			if(aktuelleAuswahl==0)
 			{
-				spriteBatch.Draw(txt_ok_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+				spriteBatch.Draw(txt_ok_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 				verschiebung+=myKonstanterOffSet+myKonstanterOffSetAufschlagUnten;
-				spriteBatch.Draw(txt_cancel,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+				spriteBatch.Draw(txt_cancel,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			}
 			else
 			{
-				spriteBatch.Draw(txt_ok,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+				spriteBatch.Draw(txt_ok,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				verschiebung+=myKonstanterOffSet;
-				spriteBatch.Draw(txt_cancel_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+				spriteBatch.Draw(txt_cancel_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 			}
 		}
 
@@ -784,7 +784,7 @@ namespace AirSuP.SceneMenu
 		private void DrawPausenMenu()
 		{
 			//tasten 
-			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);}
+			if(((Spiel)Game).IsPCversion){spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);}
 			//erster menuentrag hat keine negative verschiebung
 			var verschiebung=0;
 			//eintrag fuer eintrag zeichnen
@@ -799,13 +799,13 @@ namespace AirSuP.SceneMenu
 				if(aktuelleAuswahl==i)
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(PauseMenuSelections.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+					spriteBatch.Draw(PauseMenuSelections.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 					verschiebung=myKonstanterOffSetAufschlagUnten;
 				}
 				else
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(PauseMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+					spriteBatch.Draw(PauseMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				}
 			}
 		}
@@ -820,22 +820,22 @@ namespace AirSuP.SceneMenu
 			if(((Spiel)Game).IsPCversion)
 			{
 				//tasten 
-				spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.01f);
+				spriteBatch.Draw(txt_keys_mainMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);
 			}
 			//questionmark sign
-			spriteBatch.Draw(txt_abort_confirm,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+			spriteBatch.Draw(txt_abort_confirm,myMainMenuPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			var verschiebung=myKonstanterOffSet+myKonstanterOffSetAufschlagUnten;
 			if(aktuelleAuswahl==0)
 			{
-				spriteBatch.Draw(txt_ok_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+				spriteBatch.Draw(txt_ok_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 				verschiebung+=myKonstanterOffSet+myKonstanterOffSetAufschlagUnten;
-				spriteBatch.Draw(txt_cancel,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+				spriteBatch.Draw(txt_cancel,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			}
 			else
 			{
-				spriteBatch.Draw(txt_ok,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.58f);
+				spriteBatch.Draw(txt_ok,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				verschiebung+=myKonstanterOffSet;
-				spriteBatch.Draw(txt_cancel_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,0.56f);
+				spriteBatch.Draw(txt_cancel_select,new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+verschiebung),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
 			}
 		}
 
