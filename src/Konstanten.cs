@@ -33,8 +33,8 @@ namespace AirSuP
         /// </summary>
         public const float MissileType1_MaxATA = 30f;
         /// <summary>
-        /// |TAA| must be at least 120, so type 1 only locks on targets flying roughly toward the
-        /// shooter.
+        /// |TAA| must be at least 120, so type 1 only locks on targets flying roughly away from the
+        /// shooter, that is on shots from behind.
         /// </summary>
         public const float MissileType1_MinTAA = 120f;
         public const float MissileType1_TurnRate = 0.1f;

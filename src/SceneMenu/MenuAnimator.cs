@@ -147,30 +147,30 @@ namespace AirSuP.SceneMenu
 
             //Definitionen der Fluggeräte
             FighterType = new AircraftType();
-            FighterType.missileLaunchDelay = 180;
-            FighterType.engagementRange = 1000.0f;
-            FighterType.maxSpeed = 6.0f;
-            FighterType.minSpeed = 2.0f;
-            FighterType.acceleration = 0.01f;
-            FighterType.turnRate = 1.0f;
-            FighterType.maxShots = 1;
+            FighterType.missileLaunchDelay = Konstanten.EnemyFighter_missileLaunchDelay;
+            FighterType.engagementRange = Konstanten.EnemyFighter_MaxEngagementRange;
+            FighterType.maxSpeed = Konstanten.EnemyFighter_MaxSpeed;
+            FighterType.minSpeed = Konstanten.EnemyFighter_MinSpeed;
+            FighterType.acceleration = Konstanten.EnemyFighter_Acceleration;
+            FighterType.turnRate = Konstanten.EnemyFighter_TurnRate;
+            FighterType.maxShots = Konstanten.EnemyFighter_maxShots;
             RearAspectMissileType = new AircraftType();
-            RearAspectMissileType.acceleration = 0.2f;
-            RearAspectMissileType.maxSpeed = 10.0f;
-            RearAspectMissileType.maxFuel = 100;    //6sek
-            RearAspectMissileType.engagementRange = 500.0f;
-            RearAspectMissileType.maxATA = 30.0f;
+            RearAspectMissileType.acceleration = Konstanten.MissileType1_Acceleration;
+            RearAspectMissileType.maxSpeed = Konstanten.MissileType1_MaxSpeed;
+            RearAspectMissileType.maxFuel = Konstanten.MissileType1_MaxFuel;    //6sek
+            RearAspectMissileType.engagementRange = Konstanten.MissileType1_MaxEngagementRange;
+            RearAspectMissileType.maxATA = Konstanten.MissileType1_MaxATA;
             // The two missile types differ only in minTAA: 120 here and 0 for the all-aspect type.
-            RearAspectMissileType.minTAA = 120.0f;
-            RearAspectMissileType.turnRate = 0.1f;
+            RearAspectMissileType.minTAA = Konstanten.MissileType1_MinTAA;
+            RearAspectMissileType.turnRate = Konstanten.MissileType1_TurnRate;
             AllAspectMissileType = new AircraftType();
-            AllAspectMissileType.acceleration = 0.2f;
-            AllAspectMissileType.maxSpeed = 10.0f;
-            AllAspectMissileType.maxFuel = 100;    //6sek
-            AllAspectMissileType.engagementRange = 500.0f;
-            AllAspectMissileType.maxATA = 30.0f;
-            AllAspectMissileType.minTAA = 0.0f;
-            AllAspectMissileType.turnRate = 0.1f;
+            AllAspectMissileType.acceleration = Konstanten.MissileType2_Acceleration;
+            AllAspectMissileType.maxSpeed = Konstanten.MissileType2_MaxSpeed;
+            AllAspectMissileType.maxFuel = Konstanten.MissileType2_MaxFuel;    //6sek
+            AllAspectMissileType.engagementRange = Konstanten.MissileType2_MaxEngagementRange;
+            AllAspectMissileType.maxATA = Konstanten.MissileType2_MaxATA;
+            AllAspectMissileType.minTAA = Konstanten.MissileType2_MinTAA;
+            AllAspectMissileType.turnRate = Konstanten.MissileType2_TurnRate;
 
             //Spawndaten
             myMaxBreite = Game.GraphicsDevice.Viewport.Width;

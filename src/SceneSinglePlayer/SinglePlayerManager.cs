@@ -137,44 +137,44 @@ namespace AirSuP.SceneSinglePlayer
             EnemyFighterType = new AircraftType();
             // Launch delays and the engagement range are counted in frames and pixels. An enemy
             // fires every 180 frames at most, the player every 250.
-            EnemyFighterType.missileLaunchDelay = 180;
-            EnemyFighterType.engagementRange = 1000;
-            EnemyFighterType.maxSpeed = 6;
-            EnemyFighterType.minSpeed = 2;
-            EnemyFighterType.acceleration = 0.01f;
-            EnemyFighterType.turnRate = 1.0f;
-            EnemyFighterType.maxShots = 1;
+            EnemyFighterType.missileLaunchDelay = Konstanten.EnemyFighter_missileLaunchDelay;
+            EnemyFighterType.engagementRange = Konstanten.EnemyFighter_MaxEngagementRange;
+            EnemyFighterType.maxSpeed = Konstanten.EnemyFighter_MaxSpeed;
+            EnemyFighterType.minSpeed = Konstanten.EnemyFighter_MinSpeed;
+            EnemyFighterType.acceleration = Konstanten.EnemyFighter_Acceleration;
+            EnemyFighterType.turnRate = Konstanten.EnemyFighter_TurnRate;
+            EnemyFighterType.maxShots = Konstanten.EnemyFighter_maxShots;
 
             PlayerFighterType = new AircraftType();
-            PlayerFighterType.missileLaunchDelay = 250;
-            PlayerFighterType.engagementRange = 1000;
-            PlayerFighterType.maxSpeed = 7.5f;
-            PlayerFighterType.minSpeed = 2;
-            PlayerFighterType.acceleration = 0.03f;
-            PlayerFighterType.takeOffSpeed = 3.5f;
-            PlayerFighterType.turnRate = 2.0f;
-            PlayerFighterType.maxShots = 4;
+            PlayerFighterType.missileLaunchDelay = Konstanten.PlayerFighter_missileLaunchDelay;
+            PlayerFighterType.engagementRange = Konstanten.PlayerFighter_MaxEngagementRange;
+            PlayerFighterType.maxSpeed = Konstanten.PlayerFighter_MaxSpeed;
+            PlayerFighterType.minSpeed = Konstanten.PlayerFighter_MinSpeed;
+            PlayerFighterType.acceleration = Konstanten.PlayerFighter_Acceleration;
+            PlayerFighterType.takeOffSpeed = Konstanten.PlayerFighter_TakeOffSpeed;
+            PlayerFighterType.turnRate = Konstanten.PlayerFighter_TurnRate;
+            PlayerFighterType.maxShots = Konstanten.PlayerFighter_maxShots;
 
             RearAspectMissile = new AircraftType();
-            RearAspectMissile.acceleration = 0.2f;
-            RearAspectMissile.maxSpeed = 10;
-            RearAspectMissile.maxFuel = 100;
-            RearAspectMissile.engagementRange = 500;
+            RearAspectMissile.acceleration = Konstanten.MissileType1_Acceleration;
+            RearAspectMissile.maxSpeed = Konstanten.MissileType1_MaxSpeed;
+            RearAspectMissile.maxFuel = Konstanten.MissileType1_MaxFuel;
+            RearAspectMissile.engagementRange = Konstanten.MissileType1_MaxEngagementRange;
             // maxATA 30 means the target must lie within 30 degrees of the missile's nose. minTAA
             // 120 restricts this type to shots from behind, and 0 in the all-aspect type removes
             // that limit.
-            RearAspectMissile.maxATA = 30;
-            RearAspectMissile.minTAA = 120;
-            RearAspectMissile.turnRate = 0.1f;
+            RearAspectMissile.maxATA = Konstanten.MissileType1_MaxATA;
+            RearAspectMissile.minTAA = Konstanten.MissileType1_MinTAA;
+            RearAspectMissile.turnRate = Konstanten.MissileType1_TurnRate;
 
             AllAspectMissile = new AircraftType();
-            AllAspectMissile.acceleration = 0.2f;
-            AllAspectMissile.maxSpeed = 10;
-            AllAspectMissile.maxFuel = 100;
-            AllAspectMissile.engagementRange = 500;
-            AllAspectMissile.maxATA = 30;
-            AllAspectMissile.minTAA = 0;
-            AllAspectMissile.turnRate = 0.1f;
+            AllAspectMissile.acceleration = Konstanten.MissileType2_Acceleration;
+            AllAspectMissile.maxSpeed = Konstanten.MissileType2_MaxSpeed;
+            AllAspectMissile.maxFuel = Konstanten.MissileType2_MaxFuel;
+            AllAspectMissile.engagementRange = Konstanten.MissileType2_MaxEngagementRange;
+            AllAspectMissile.maxATA = Konstanten.MissileType2_MaxATA;
+            AllAspectMissile.minTAA = Konstanten.MissileType2_MinTAA;
+            AllAspectMissile.turnRate = Konstanten.MissileType2_TurnRate;
 
         }
 
