@@ -282,7 +282,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -322,7 +322,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -380,7 +380,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -433,7 +433,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -494,7 +494,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -554,7 +554,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -597,7 +597,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -657,7 +657,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -700,7 +700,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -743,7 +743,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -788,7 +788,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -838,7 +838,7 @@ namespace AirSuP.SceneSinglePlayer
             myCamera.position = playerAircraft.Position;
 
             //init Status
-            myGameStatusCountDown = 300;
+            myGameStatusCountDown = Konstanten.GameStartWait;
             myGameStatus = SpielStatus.GameStart;
         }
 
@@ -869,7 +869,7 @@ namespace AirSuP.SceneSinglePlayer
                     myGameStatus = SpielStatus.GameOverDefeat;
                     // 1000 frames of game-over display; at 60 frames per second that is about 17
                     // seconds before the menu is shown automatically.
-                    myGameStatusCountDown = 1000;
+                    myGameStatusCountDown = Konstanten.GameOverWait;
                     myAudioKomponente.stopMusic();
                     myAudioKomponente.playSoundFXgameOverDefeat();
                 }
@@ -878,7 +878,7 @@ namespace AirSuP.SceneSinglePlayer
                 { 
                     //player one victory
                     myGameStatus = SpielStatus.GameOverVictoryPlayer1;
-                    myGameStatusCountDown = 1000;
+                    myGameStatusCountDown = Konstanten.GameOverWait;
                     myAudioKomponente.playSoundFXgameOverVictory();
                 }
             }    
@@ -953,7 +953,7 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         private void runLaunchSequence(GameTime gameTime)
         {
-            if ( playerAircraft.Velocity >= 3.5f )
+            if ( playerAircraft.Velocity >= Konstanten.PlayerFighter_TakeOffSpeed )
             {
                 //player aircraft is already airborne, end launch sequence, resume regular game play
                 playerAircraft.IsLaunching = false;
@@ -1257,7 +1257,7 @@ namespace AirSuP.SceneSinglePlayer
             float stickValue;
 
             //if GamePad sends input, use GamePad Input
-            if ( Math.Abs(aktuellerGamePadState.ThumbSticks.Left.X) > 0.3f )
+            if ( Math.Abs(aktuellerGamePadState.ThumbSticks.Left.X) > Konstanten.ThumbStickBlindZone )
             {
                 stickValue = aktuellerGamePadState.ThumbSticks.Left.X;
                 playerAircraft.changeFlightDirection( stickValue );
@@ -1305,7 +1305,7 @@ namespace AirSuP.SceneSinglePlayer
             // exhaust marker shows only while thrust is held.
             playerAircraft.IsAccelerating = false;
 
-            if ( Math.Abs(aktuellerGamePadState.ThumbSticks.Right.Y ) > 0.3f )
+            if ( Math.Abs(aktuellerGamePadState.ThumbSticks.Right.Y ) > Konstanten.ThumbStickBlindZone )
             {                
                 stickValue = aktuellerGamePadState.ThumbSticks.Right.Y;
                 
@@ -1374,7 +1374,7 @@ namespace AirSuP.SceneSinglePlayer
                     //create new aircraft based off the missile type provided by the player aircraft
                     AOmissile m = new AOmissile( playerAircraft.Position, ref txt_Missile, playerAircraft.Heading, playerAircraft.Velocity, playerAircraft.MissileType );
                     //add to fitting missiles list based on attack mode
-                    if ( playerAircraft.AttackMode == 0 )
+                    if ( playerAircraft.AttackMode == Konstanten.Air2AirMode )
                     {
                         playerAAMissiles.Add( m );
                     }
@@ -1396,14 +1396,14 @@ namespace AirSuP.SceneSinglePlayer
             {
                 // AttackMode 0 is air-to-air and 1 is air-to-ground. Every press toggles between
                 // the two.
-                if ( playerAircraft.AttackMode == 1 )
+                if ( playerAircraft.AttackMode == Konstanten.Air2GroundMode )
                 {
-                    playerAircraft.AttackMode = 0;
+                    playerAircraft.AttackMode = Konstanten.Air2AirMode;
                     myAudioKomponente.playSoundFXattackModeAA();
                 }
                 else
                 {
-                    playerAircraft.AttackMode = 1;
+                    playerAircraft.AttackMode = Konstanten.Air2GroundMode;
                     myAudioKomponente.playSoundFXattackModeAG();
                 }
             }
@@ -1416,9 +1416,9 @@ namespace AirSuP.SceneSinglePlayer
                 {
                     // Each decoy launch adds a pair: one decoy with -1 and one with +1, from the
                     // same position and heading.
-                    AOplayerDecoy m = new AOplayerDecoy( playerAircraft.Position, ref txt_Decoy, playerAircraft.Heading, playerAircraft.Velocity, -1 );
+                    AOplayerDecoy m = new AOplayerDecoy( playerAircraft.Position, ref txt_Decoy, playerAircraft.Heading, playerAircraft.Velocity, Konstanten.LINKS );
                     playerDecoys.Add( m );
-                    m = new AOplayerDecoy( playerAircraft.Position, ref txt_Decoy, playerAircraft.Heading, playerAircraft.Velocity, 1 );
+                    m = new AOplayerDecoy( playerAircraft.Position, ref txt_Decoy, playerAircraft.Heading, playerAircraft.Velocity, Konstanten.RECHTS );
                     playerDecoys.Add( m );
                     myAudioKomponente.playSoundFXdecoyLaunch();
                 }
@@ -1440,7 +1440,7 @@ namespace AirSuP.SceneSinglePlayer
             SpielObjekt closestTarget = null;
             AbfangGeometrie closestTargetABG = new AbfangGeometrie();
 
-            if ( playerAircraft.AttackMode == 0 )
+            if ( playerAircraft.AttackMode == Konstanten.Air2AirMode )
             {
                 //air to air targeting
                 //check all possible targets, airbone engineers, airbone groud forces and enemy airbone fighters
@@ -1813,7 +1813,7 @@ namespace AirSuP.SceneSinglePlayer
 
             foreach ( AOenemyAircraft aircraft in enemyAircraft )
             {
-                changeFlightDirection = 0;
+                changeFlightDirection = Konstanten.GERADEAUS;
 
                 //player missiles collisins with enemy aircraft
                 foreach ( AOmissile missile in playerAAMissiles )
@@ -1828,9 +1828,9 @@ namespace AirSuP.SceneSinglePlayer
                     }
                 }
                 
-                // 2.0 is the enemy minSpeed; once reached, the fighter counts as airborne and
-                // joins the avoidance and chase logic.
-                if ( aircraft.Velocity >= 2.0f )
+                // The takeoff speed 2.0 equals the enemy minSpeed; once reached, the fighter counts
+                // as airborne and joins the avoidance and chase logic.
+                if ( aircraft.Velocity >= Konstanten.EnemyFighter_TakeOffSpeed )
                 {
                     //aircraft is already airborne, end launch sequence
                     aircraft.IsLaunching = false;
@@ -1875,16 +1875,16 @@ namespace AirSuP.SceneSinglePlayer
                         abfangGeo = HilfsKlasse.berechneAbfangGeometrie(aircraft, otherAircraft);
                         
                         //change flight direction if necessary to prevent collision
-                        if ( abfangGeo.targetRange < 200 )
+                        if ( abfangGeo.targetRange < Konstanten.FighterCollisionWarnRange )
                         {
                             //close calls, change flight direction
                             if ( abfangGeo.ATA > 0 && abfangGeo.ATA < 120)
                             {
-                                changeFlightDirection = -1;
+                                changeFlightDirection = Konstanten.LINKS;
                             }
                             else if ( abfangGeo.ATA < 0 && abfangGeo.ATA > -120 )
                             {
-                                changeFlightDirection = 1;
+                                changeFlightDirection = Konstanten.RECHTS;
                             }
                         }
                     }
@@ -1906,11 +1906,11 @@ namespace AirSuP.SceneSinglePlayer
                     if ( aircraft.IsAlive )
                     {
                         //change flight direction if collisionAvoidance is flaged
-                        if ( changeFlightDirection == -1 )
+                        if ( changeFlightDirection == Konstanten.LINKS )
                         {
                             aircraft.changeFlightDirection( -1.0f );
                         }
-                        else if ( changeFlightDirection == 1 )
+                        else if ( changeFlightDirection == Konstanten.RECHTS )
                         {
                             aircraft.changeFlightDirection( 1.0f );
                         }
@@ -2000,7 +2000,7 @@ namespace AirSuP.SceneSinglePlayer
 
             foreach ( AOenemyEngineer engineer in enemyEngineers )
             {
-                changeFlightDirection = 0;
+                changeFlightDirection = Konstanten.GERADEAUS;
 
                 //player missiles collisions with enemy helo engineers
                 foreach ( AOmissile missile in playerAAMissiles )
@@ -2042,16 +2042,16 @@ namespace AirSuP.SceneSinglePlayer
                         abfangGeo = HilfsKlasse.berechneAbfangGeometrie(engineer, otherEngineer);
                         
                         //change flight direction if necessary to prevent collision
-                        if ( abfangGeo.targetRange < 100 )
+                        if ( abfangGeo.targetRange < Konstanten.HeloCollisionWarnRange )
                         {
                             //close calls, change flight direction
                             if ( abfangGeo.ATA > 0 && abfangGeo.ATA < 120)
                             {
-                                changeFlightDirection = -1;
+                                changeFlightDirection = Konstanten.LINKS;
                             }
                             else if ( abfangGeo.ATA < 0 && abfangGeo.ATA > -120 )
                             {
-                                changeFlightDirection = 1;
+                                changeFlightDirection = Konstanten.RECHTS;
                             }
                         }
                     }
@@ -2121,7 +2121,7 @@ namespace AirSuP.SceneSinglePlayer
                             continue;
                         }
                         //if ground obejct is nto reached, test for abort avoidance of other aircraft
-                        if ( changeFlightDirection != 0 )
+                        if ( changeFlightDirection != Konstanten.GERADEAUS )
                         {
                             //abort aircraft collisions
                             engineer.changeFlightDirection( changeFlightDirection );
@@ -2147,7 +2147,7 @@ namespace AirSuP.SceneSinglePlayer
                     else
                     {
                         //abort aircraft collisions
-                        if ( changeFlightDirection != 0 )
+                        if ( changeFlightDirection != Konstanten.GERADEAUS )
                         {
                             //abort aircraft collisions
                             engineer.changeFlightDirection( changeFlightDirection );
@@ -2311,8 +2311,8 @@ namespace AirSuP.SceneSinglePlayer
                     if ( enemyAircraft.Count < enemyAirstrips.Count * 2)
                     {
                         // The new fighter starts at speed 0 and in launch mode.
-                        // updateAOenemyAircraft ends the launch once speed reaches 2.0, the
-                        // EnemyFighterType minSpeed.
+                        // updateAOenemyAircraft ends the launch once speed reaches the takeoff
+                        // speed 2.0, the EnemyFighterType minSpeed.
                         AOenemyAircraft newAircraft = new AOenemyAircraft( ab.LaunchPosition, ref txt_EnemyFighter, ref txt_FighterShadow, ab.LaunchDirection, 0, ab.AircraftType, ab.MissileType );
                         enemyAircraft.Add( newAircraft );
                         // launchAircraft is called only after a successful spawn. A ready strip
@@ -2397,7 +2397,7 @@ namespace AirSuP.SceneSinglePlayer
                                 // stops a new helicopter from appearing on top of one that has
                                 // just left and colliding at once.
                                 AbfangGeometrie abfangGeo = HilfsKlasse.berechneAbfangGeometrie(eng, hq);
-                                if ( abfangGeo.targetRange <= 100 )
+                                if ( abfangGeo.targetRange <= Konstanten.HeloCollisionWarnRange )
                                 {
                                     tooCloseToOtherEngineer = true;
                                 }
@@ -2501,7 +2501,7 @@ namespace AirSuP.SceneSinglePlayer
             Vector2 shotOffset = new Vector2( 36, 0 );
             Color hudColor;
             SpriteEffects se = SpriteEffects.None;
-            if ( playerAircraft.AttackMode == 1 )
+            if ( playerAircraft.AttackMode == Konstanten.Air2GroundMode )
             {
                 // Icons are flipped vertically in AG mode, so the same texture also shows the
                 // current attack mode.
@@ -2521,20 +2521,20 @@ namespace AirSuP.SceneSinglePlayer
 
                 // += moves the position before each draw, so the first icon sits 36 px right of
                 // the base point. Example: 4 shots fill offsets 36, 72, 108 and 144.
-                mySpriteBatch.Draw( txt_HUDmissilesLeft, shotsPosition += shotOffset, null, hudColor, 0, new Vector2( 32 ), 1, se, 0.01f );
+                mySpriteBatch.Draw( txt_HUDmissilesLeft, shotsPosition += shotOffset, null, hudColor, 0, new Vector2( 32 ), 1, se, Konstanten.LayerDepthHUD );
             }
 
             if ( myGameStatus == SpielStatus.GameOverVictoryPlayer1 )
             {
                 //draw victory
                 shotsPosition = new Vector2( myCamera.position.X + ( GraphicsDevice.Viewport.Width / 2 ), myCamera.position.Y + ( GraphicsDevice.Viewport.Height / 2 ) );
-                mySpriteBatch.Draw( txt_HUDgameOverVictory, shotsPosition, null, Color.White, 0, new Vector2( txt_HUDgameOverVictory.Width / 2, txt_HUDgameOverVictory.Height / 2 ), 1, SpriteEffects.None , 0.01f);
+                mySpriteBatch.Draw( txt_HUDgameOverVictory, shotsPosition, null, Color.White, 0, new Vector2( txt_HUDgameOverVictory.Width / 2, txt_HUDgameOverVictory.Height / 2 ), 1, SpriteEffects.None , Konstanten.LayerDepthHUD);
             }
             else if ( myGameStatus == SpielStatus.GameOverDefeat )
             {
                 //draw defeat
                 shotsPosition = new Vector2( myCamera.position.X + ( GraphicsDevice.Viewport.Width / 2 ), myCamera.position.Y + ( GraphicsDevice.Viewport.Height / 2 ) );
-                mySpriteBatch.Draw( txt_HUDgameOverDefeat, shotsPosition, null, Color.White, 0, new Vector2( txt_HUDgameOverDefeat.Width / 2, txt_HUDgameOverDefeat.Height / 2 ), 1, SpriteEffects.None , 0.01f);
+                mySpriteBatch.Draw( txt_HUDgameOverDefeat, shotsPosition, null, Color.White, 0, new Vector2( txt_HUDgameOverDefeat.Width / 2, txt_HUDgameOverDefeat.Height / 2 ), 1, SpriteEffects.None , Konstanten.LayerDepthHUD);
             }
             else
             {
@@ -2546,20 +2546,20 @@ namespace AirSuP.SceneSinglePlayer
                     if ( playerAircraft.IsAccelerating )
                     {
                         shotsPosition = playerAircraft.getExhaustPosition();
-                        mySpriteBatch.Draw( txt_HUDaccelerating, shotsPosition, null, Color.White, MathHelper.ToRadians( playerAircraft.Heading) , new Vector2( 16 ), 1, SpriteEffects.None , 0.19f);
+                        mySpriteBatch.Draw( txt_HUDaccelerating, shotsPosition, null, Color.White, MathHelper.ToRadians( playerAircraft.Heading) , new Vector2( 16 ), 1, SpriteEffects.None , Konstanten.LayerDepthPlayerAircraft);
                     }
                     
                     if ( playerAircraft.HasTarget  )
                     {
-                        if ( playerAircraft.AttackMode == 0 )
+                        if ( playerAircraft.AttackMode == Konstanten.Air2AirMode )
                         //air to air reticle
                         {
-                            mySpriteBatch.Draw( txt_HUDreticleAA, playerAircraft.ReticlePosition, null, Color.White, 0, new Vector2( 32 ), 1, SpriteEffects.None , 0.02f);
+                            mySpriteBatch.Draw( txt_HUDreticleAA, playerAircraft.ReticlePosition, null, Color.White, 0, new Vector2( 32 ), 1, SpriteEffects.None , Konstanten.LayerDepthHUDReticle);
                         }
                         else
                         {
                         //air to ground reticle
-                            mySpriteBatch.Draw( txt_HUDreticleAG, playerAircraft.ReticlePosition, null, Color.White, 0, new Vector2( 32 ), 1, SpriteEffects.None , 0.02f);
+                            mySpriteBatch.Draw( txt_HUDreticleAG, playerAircraft.ReticlePosition, null, Color.White, 0, new Vector2( 32 ), 1, SpriteEffects.None , Konstanten.LayerDepthHUDReticle);
                         }
                     }
                 }
@@ -2691,7 +2691,7 @@ namespace AirSuP.SceneSinglePlayer
                 // check if velocity is 0 or smaller, set speed back to minimum in that case
                 if ( velocity <= windSpeedVector.Length() )
                 {
-                    velocity = 5.0f;
+                    velocity = Konstanten.GegenwindGeschwindigkeit;
                 }
             }
 
@@ -2715,10 +2715,10 @@ namespace AirSuP.SceneSinglePlayer
         {
             // Warning band: 100 px inside each edge. For a 3000-px-wide map this is X > 2900 or X
             // < 100.
-            if ( pPosition.X > WeltBreite - 100 ||
-                pPosition.Y > WeltHoehe - 100 ||
-                pPosition.Y < 100 ||
-                pPosition.X  < 100 )
+            if ( pPosition.X > WeltBreite - Konstanten.GegenwindBereich ||
+                pPosition.Y > WeltHoehe - Konstanten.GegenwindBereich ||
+                pPosition.Y < Konstanten.GegenwindBereich ||
+                pPosition.X  < Konstanten.GegenwindBereich )
             {
                 return true;
             }
