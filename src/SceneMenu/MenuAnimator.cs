@@ -418,7 +418,7 @@ namespace AirSuP.SceneMenu
 
             //Kollosionskalkulationen
             //Prey
-            Int32 myAusweichen = 0;
+            Int32 myAusweichen = Konstanten.GERADEAUS;
             // Any missile touching the pilot counts, including the prey's missiles, which home on
             // a different fighter. Every touching missile is used up, even several in one frame.
             foreach (AOmissile myMissile in pPreyMissiles)
@@ -461,13 +461,13 @@ namespace AirSuP.SceneMenu
             // Evasion happens only within 200 units of the hunter and within 120 degrees of the
             // nose. A positive ATA turns left and a negative one turns right. ATA of exactly 0, or
             // beyond plus or minus 120, gives no evasion.
-            if (myGeometry.targetRange < 200.0f)
+            if (myGeometry.targetRange < Konstanten.FighterCollisionWarnRange)
             {
                 if ((myGeometry.ATA > 0.0f) && (myGeometry.ATA < 120.0f))
                 {
-                    myAusweichen = -1;
+                    myAusweichen = Konstanten.LINKS;
                 } else if ((myGeometry.ATA < 0.0f) && (myGeometry.ATA > -120.0f)) {
-                    myAusweichen = 1;
+                    myAusweichen = Konstanten.RECHTS;
                 }
             }
 
@@ -503,12 +503,12 @@ namespace AirSuP.SceneMenu
             }
 
             //Flugbewegung des Fighters bestimmen
-            if (myAusweichen == -1)
+            if (myAusweichen == Konstanten.LINKS)
             {
                 // Evasion overrides the chase. With the prey dead and no threat, the pilot circles
                 // to the right.
                 pFighter.changeFlightDirection(-1.0f);
-            } else if (myAusweichen == 1) {
+            } else if (myAusweichen == Konstanten.RECHTS) {
                 pFighter.changeFlightDirection(1.0f);
             } else if (pPrey.IsAlive == true) {
                 //Prey verfolgen
