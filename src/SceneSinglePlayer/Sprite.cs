@@ -75,7 +75,7 @@ namespace AirSuP.SceneSinglePlayer
             this.IndexStartSprite = AnzahlSprites / 2;
             this.IndexAktuellesSprite = this.IndexStartSprite;
             this.IndexAktuellePhase = 0;
-            this.AnimationUpdateCountdown = 8;
+            this.AnimationUpdateCountdown = Konstanten.SpriteAnimationSpeed;
 
             this.SourceRectangle = new Rectangle(
                 this.IndexAktuellesSprite * this.SpriteBreite,
@@ -122,7 +122,7 @@ namespace AirSuP.SceneSinglePlayer
             this.AnimationUpdateCountdown--;
             if (this.AnimationUpdateCountdown <= 0)
             {
-                this.AnimationUpdateCountdown = 8;
+                this.AnimationUpdateCountdown = Konstanten.SpriteAnimationSpeed;
                 this.nextAnimationPhase();
             }
         }

@@ -27,7 +27,7 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         public int WidthInPixels
         {
-            get { return WidthInTiles * 768; }
+            get { return WidthInTiles * Konstanten.TileWidth; }
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         public int HeightInPixels
         {
-            get { return HeightInTiles * 768; }
+            get { return HeightInTiles * Konstanten.TileHeight; }
         }
 
         /// <summary>
@@ -657,7 +657,7 @@ namespace AirSuP.SceneSinglePlayer
             // camera at (1000, 500) with a 1280 by 720 viewport gives start (1, 0). The end is at
             // (1000 + 2048, 500 + 1488) = (3048, 1988), which is tile (3, 2). The loops then draw
             // columns 1 to 2 and rows 0 to 1.
-            Point endTile = TileIndexForPosition(kamera.position + new Vector2(spriteBatch.GraphicsDevice.Viewport.Width + 768, spriteBatch.GraphicsDevice.Viewport.Height + 768));
+            Point endTile = TileIndexForPosition(kamera.position + new Vector2(spriteBatch.GraphicsDevice.Viewport.Width + Konstanten.TileWidth, spriteBatch.GraphicsDevice.Viewport.Height + Konstanten.TileHeight));
             // Deferred mode queues the draws until End, so tiles are drawn in the order they were
             // submitted. AlphaBlend lets transparent pixels in a tile show what was drawn before.
             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, kamera.TransformMatrix);
@@ -684,7 +684,7 @@ namespace AirSuP.SceneSinglePlayer
                         // Each tile is placed at its world position and scaled to exactly 768 by
                         // 768. The white colour leaves the texture untinted. The draw uses no
                         // rotation, no origin offset and layer depth 0.
-                        spriteBatch.Draw(texture, new Rectangle(x * 768, y * 768, 768, 768), null, new Color(new Vector4(1, 1, 1, 1)), 0.0f, Vector2.Zero, SpriteEffects.None, 0);
+                        spriteBatch.Draw(texture, new Rectangle(x * Konstanten.TileWidth, y * Konstanten.TileHeight, Konstanten.TileWidth, Konstanten.TileHeight), null, new Color(new Vector4(1, 1, 1, 1)), 0.0f, Vector2.Zero, SpriteEffects.None, 0);
                     }
                 }
             }
@@ -701,7 +701,7 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         private Point TileIndexForPosition(Vector2 position)
         {
-            return new Point((int)(position.X / 768f), (int)(position.Y / 768f));
+            return new Point((int)(position.X / Konstanten.TileWidth), (int)(position.Y / Konstanten.TileHeight));
         }
     }
 }

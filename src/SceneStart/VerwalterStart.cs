@@ -28,7 +28,7 @@ namespace AirSuP.SceneStart
         SpriteBatch spriteBatch;
 
         Int32 timeAlive = 0;
-        Int32 maxAge = 100;
+        Int32 maxAge = Konstanten.StartScreensTTL;
 
         Boolean introFertig = false;
 
