@@ -92,7 +92,7 @@ namespace AirSuP
 
         // DECOY-Konstanten
         public const float DecoyLaunchVelocity = 5.0f;
-        public const float DecoyDecelartion = 0.1f;
+        public const float DecoyDeceleration = 0.1f;
         public const Int32 DecoyMaxFuel = 40;
         public const Int32 DecoyLaunchDelay = 21;
 

@@ -54,7 +54,7 @@ namespace AirSuP.SceneSinglePlayer
             // Integer division, so an odd-sized shadow texture rounds its origin down, e.g. width
             // 33 gives 16.
             myShadowTextureOrigin = new Vector2(pShadow.Width / 2, pShadow.Height / 2);
-            myShadowPosition = new Vector2(2, 16);
+            myShadowPosition = new Vector2(Konstanten.FighterShadowOffsetX, Konstanten.FighterShadowOffsetY);
 
             aircraftType = pAircraftType;
             missileType = pMissileType;
@@ -77,29 +77,29 @@ namespace AirSuP.SceneSinglePlayer
             {
                 // Scale follows speed within 0.5 to 1, e.g. Velocity 1.2 gives 0.6 and Velocity 3
                 // gives 1.
-                float zoomFactor = Velocity / 2;
+                float zoomFactor = Velocity / Konstanten.EnemyFighter_TakeOffSpeed;
                 zoomFactor = MathHelper.Clamp(zoomFactor, 0.5f, 1);
 
                 spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(Heading),
-                                 TexturOffset, zoomFactor, SpriteEffects.None, 0.46f);
+                                 TexturOffset, zoomFactor, SpriteEffects.None, Konstanten.LayerDepthLaunchingAircraft);
 
                 // The shadow offset shrinks with the same zoom so it stays proportional to the
                 // sprite, one thousandth deeper than the aircraft.
                 spriteBatch.Draw(
                     myShadowTexture, Position + myShadowPosition * zoomFactor, null, Color.White,
-                    MathHelper.ToRadians(Heading), myShadowTextureOrigin, zoomFactor, SpriteEffects.None, 0.461f
+                    MathHelper.ToRadians(Heading), myShadowTextureOrigin, zoomFactor, SpriteEffects.None, Konstanten.LayerDepthLaunchingAircraft + 0.001f
                 );
             }
             else
             {
                 spriteBatch.Draw(
                     Textur, Position, null, Color.White, MathHelper.ToRadians(Heading),
-                    TexturOffset, 1, SpriteEffects.None, 0.2f
+                    TexturOffset, 1, SpriteEffects.None, Konstanten.LayerDepthEnemyAircraft
                 );
 
                 spriteBatch.Draw(
                     myShadowTexture, Position + myShadowPosition, null, Color.White,
-                    MathHelper.ToRadians(Heading), myShadowTextureOrigin, 1, SpriteEffects.None, 0.201f
+                    MathHelper.ToRadians(Heading), myShadowTextureOrigin, 1, SpriteEffects.None, Konstanten.LayerDepthEnemyAircraft + 0.001f
                 );
             }
         }

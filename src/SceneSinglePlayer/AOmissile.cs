@@ -73,7 +73,7 @@ namespace AirSuP.SceneSinglePlayer
                 TexturOffset,
                 1.0f,
                 SpriteEffects.None,
-                0.22f);
+                Konstanten.LayerDepthMissiles);
         }
 
         /// <summary>

@@ -17,8 +17,8 @@ namespace AirSuP.SceneSinglePlayer
         private Vector2 myShadowTextureOrigin;
         // Positionsversatz für die Darstellung des Schattens
         private Vector2 myShadowPosition;
-        //  Flag für Modus SuchenRadar(Aux) / Missile Lauch
-        private int attackMode; // 0 = INT Mode(AuxRadar).. waiting to lunch 44AAM,  1= Missile shot launched  2= SAM - Mode
+        //  Angriffsmodus: Luft-Luft oder Luft-Boden
+        private int attackMode; // Konstanten.Air2AirMode oder Konstanten.Air2GroundMode
         private AircraftType AAMissileType;
         private AircraftType AGMissileType;
         private int missileShotsLeft;
@@ -54,7 +54,7 @@ namespace AirSuP.SceneSinglePlayer
             {
                 // Any attack mode other than 0 selects the air-to-ground type, so mode 1 returns
                 // the ground missile too.
-                if (attackMode ==  0)
+                if (attackMode == Konstanten.Air2AirMode)
                 {
                     return AAMissileType;
                 }
@@ -94,12 +94,12 @@ namespace AirSuP.SceneSinglePlayer
         {
             myShadowTexture = pShadow;
             myShadowTextureOrigin = new Vector2(pShadow.Width / 2, pShadow.Height / 2);
-            myShadowPosition = new Vector2(2, 16);
+            myShadowPosition = new Vector2(Konstanten.FighterShadowOffsetX, Konstanten.FighterShadowOffsetY);
             this.aircraftType = pAircraftType;
             AAMissileType = pAAMissileType;
             AGMissileType = pAGMissileType;
             Heading = pHeading;
-            attackMode = 0;
+            attackMode = Konstanten.Air2AirMode;
             // The magazine starts full with no reload running; the first launch starts the
             // countdown.
             missileShotsLeft = aircraftType.maxShots;
@@ -120,20 +120,20 @@ namespace AirSuP.SceneSinglePlayer
             {
                 // Size grows with speed and is clamped to half to full size, e.g. velocity 1.75
                 // gives 0.5 and 3.5 or more gives 1.0.
-                float scale = Velocity / 3.5f;
+                float scale = Velocity / Konstanten.PlayerFighter_TakeOffSpeed;
                 scale = MathHelper.Clamp(scale, 0.5f, 1f);
 
-                spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.Heading), TexturOffset, scale, SpriteEffects.None, 0.46f);
+                spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.Heading), TexturOffset, scale, SpriteEffects.None, Konstanten.LayerDepthLaunchingAircraft);
                 // The shadow offset is scaled too, so the shadow moves out from under the jet as
                 // it speeds up. Its depth sits just behind the jet so it draws underneath.
-                spriteBatch.Draw(myShadowTexture, Position + myShadowPosition * scale, null, Color.White, MathHelper.ToRadians(this.Heading), myShadowTextureOrigin, scale, SpriteEffects.None, 0.461f);
+                spriteBatch.Draw(myShadowTexture, Position + myShadowPosition * scale, null, Color.White, MathHelper.ToRadians(this.Heading), myShadowTextureOrigin, scale, SpriteEffects.None, Konstanten.LayerDepthLaunchingAircraft + 0.001f);
             }
             else
             {
                 // Airborne drawing uses a smaller layer depth than takeoff, so the jet then draws
                 // in front of layers between 0.19 and 0.46.
-                spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.Heading), TexturOffset, 1.0f, SpriteEffects.None, 0.19f);
-                spriteBatch.Draw(myShadowTexture, Position + myShadowPosition, null, Color.White, MathHelper.ToRadians(this.Heading), myShadowTextureOrigin, 1.0f, SpriteEffects.None, 0.191f);
+                spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.Heading), TexturOffset, 1.0f, SpriteEffects.None, Konstanten.LayerDepthPlayerAircraft);
+                spriteBatch.Draw(myShadowTexture, Position + myShadowPosition, null, Color.White, MathHelper.ToRadians(this.Heading), myShadowTextureOrigin, 1.0f, SpriteEffects.None, Konstanten.LayerDepthPlayerAircraft + 0.001f);
             }
         }
 
@@ -191,7 +191,7 @@ namespace AirSuP.SceneSinglePlayer
             {
                 // The cooldown is counted in Reload calls, so a decoy is ready again after 21
                 // ticks.
-                decoyLaunchCountdown = 21;
+                decoyLaunchCountdown = Konstanten.DecoyLaunchDelay;
 
                 return true;
             }

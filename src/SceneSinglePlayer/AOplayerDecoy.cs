@@ -17,7 +17,7 @@ namespace AirSuP.SceneSinglePlayer
             : base(pPosition, ref pTexture)
         {
             this.aircraftType = new AircraftType();
-            this.aircraftType.acceleration = 0.1f;  // Beschleunigung
+            this.aircraftType.acceleration = Konstanten.DecoyDeceleration;  // Beschleunigung
             this.aircraftType.maxSpeed = 10.0f;  // VMax
             this.aircraftType.minSpeed = 0.0f;  // VMin
             this.aircraftType.turnRate = 1.0f;  // Drehrate in Grad pro Zyklus bei voller Geschwindigkeit
@@ -30,9 +30,9 @@ namespace AirSuP.SceneSinglePlayer
             { this.Heading = Heading - 360.0f; }
             else if (this.Heading < 0)
             { this.Heading = Heading + 360.0f; }
-            this.Velocity = 5.0f;  // aktuelle Geschwindigkeit (Abstand zwischen den letzten beiden Updates)
+            this.Velocity = Konstanten.DecoyLaunchVelocity;  // aktuelle Geschwindigkeit (Abstand zwischen den letzten beiden Updates)
             // Burn time in calls to checkFuelLeft; 40 means it returns true 40 times.
-            this.currentFuel = 40;
+            this.currentFuel = Konstanten.DecoyMaxFuel;
             this.fadeColor = Color.White;
         }
 
@@ -47,7 +47,7 @@ namespace AirSuP.SceneSinglePlayer
                 TexturOffset,
                 1.0f,
                 SpriteEffects.None,
-                0.21f
+                Konstanten.LayerDepthDecoys
             );
         }
 

@@ -166,8 +166,7 @@ namespace AirSuP.SceneSinglePlayer
        {
            myShadowTexture = pShadow;
            myShadowTextureOrigin = new Vector2(pShadow.Width / 2, pShadow.Height / 2);
-           // Shadow offset equals HeloShadowOffsetX/Y (1, 8).
-           myShadowPosition = new Vector2(1, 8);
+           myShadowPosition = new Vector2(Konstanten.HeloShadowOffsetX, Konstanten.HeloShadowOffsetY);
            aircraftType = new AircraftType();
            aircraftType.maxSpeed = Konstanten.EngineerMaxSpeed;
            aircraftType.acceleration = Konstanten.EngineerAcceleration;

@@ -53,7 +53,7 @@ namespace AirSuP.SceneSinglePlayer
         {
             //Grundwerte festelegen
             //Lebensdaten:
-            this.maxRepair = 500;
+            this.maxRepair = Konstanten.EnemyHQMaxRepair;
             // The HQ starts fully repaired, so maxRepair must be assigned first.
             this.currentRepair = this.maxRepair;
 
@@ -87,7 +87,7 @@ namespace AirSuP.SceneSinglePlayer
                 TexturOffset,
                 1.0f,
                 SpriteEffects.None,
-                0.5f);
+                Konstanten.LayerDepthGroundTargets);
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace AirSuP.SceneSinglePlayer
         {
             //Grundwerte festelegen
             //Lebensdaten:
-            this.maxRepair = 200;
+            this.maxRepair = Konstanten.EnemySAMSiteMaxRepair;
             // The site starts fully repaired, so maxRepair has to be assigned before it is copied.
             this.currentRepair = this.maxRepair;
 
@@ -164,7 +164,7 @@ namespace AirSuP.SceneSinglePlayer
                     TexturOffset,
                     1f,
                     SpriteEffects.None,
-                    0.501f);
+                    Konstanten.LayerDepthGroundTargets + 0.001f);
                 // The turret uses depth 0.5 against 0.501 for the base, so under back-to-front
                 // sorting it is drawn over the base. Visibility is tested against the base
                 // texture's bounds only.
@@ -177,7 +177,7 @@ namespace AirSuP.SceneSinglePlayer
                     turretTextureOrigin,
                     1f,
                     SpriteEffects.None,
-                    0.5f);
+                    Konstanten.LayerDepthGroundTargets);
             }
         }
 

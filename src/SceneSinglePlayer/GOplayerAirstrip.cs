@@ -41,7 +41,7 @@ namespace AirSuP.SceneSinglePlayer
         public void Draw(SpriteBatch spriteBatch)
         {
             // Drawn with depth 0.5, behind the jet during takeoff at 0.46.
-            spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.TakeOffHeading), TexturOffset, 1.0f, SpriteEffects.None, 0.5f);
+            spriteBatch.Draw(Textur, Position, null, Color.White, MathHelper.ToRadians(this.TakeOffHeading), TexturOffset, 1.0f, SpriteEffects.None, Konstanten.LayerDepthGroundTargets);
         }
 
 
