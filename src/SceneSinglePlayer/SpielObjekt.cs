@@ -65,8 +65,8 @@ namespace AirSuP.SceneSinglePlayer
             position = pPosition;
             myTexture = pTexture;
             myTextureOrigin = new Vector2(myTexture.Width / 2, myTexture.Height / 2);
-            // Default box is 32x32 centred on the position, matching CollisionRectStandardX/Y.
-            collisionRectangle = new Rectangle(-16, -16, 32, 32);
+            // Default box is centred on the position.
+            collisionRectangle = new Rectangle(-Konstanten.CollisionRectStandardX / 2, -Konstanten.CollisionRectStandardY / 2, Konstanten.CollisionRectStandardX, Konstanten.CollisionRectStandardY);
         }
     }
 }

@@ -99,12 +99,12 @@ namespace AirSuP.SceneSinglePlayer
             txt_damageMarker = contentMgr.Load<Texture2D>("SpritesEffects/damageMarker");
             // The damage marker animates over 8 frames of 128x128. The repair marker below uses 4
             // frames of 32x32.
-            damageMarkerSprite = new Sprite(ref txt_damageMarker, 1, 8, 128, 128);
+            damageMarkerSprite = new Sprite(ref txt_damageMarker, 1, 8, Konstanten.DamageMarkerWidth, Konstanten.DamageMarkerHeight);
             damageMarkers = new List<Vector2>();
             permanentDamageMarkers = new List<Vector2>();
 
             txt_repairMarker = contentMgr.Load<Texture2D>("SpritesEffects/repairMarker");
-            repairMarkerSprite = new Sprite(ref txt_repairMarker, 1, 4, 32, 32);
+            repairMarkerSprite = new Sprite(ref txt_repairMarker, 1, 4, Konstanten.RepairMarkerWidth, Konstanten.RepairMarkerHeight);
             repairMarkers = new List<Vector2>();
 
             txt_cloud = contentMgr.Load<Texture2D>("SpritesEffects/cloud2");
@@ -147,14 +147,14 @@ namespace AirSuP.SceneSinglePlayer
         {
             // Flame counter cycles 1,0,1,0, so a flame spawns at most every 2nd update.
             flameCountdown--;
-            if (flameCountdown < 0) { flameCountdown = 1; }
+            if (flameCountdown < 0) { flameCountdown = Konstanten.FlameDelay; }
             // Dense smoke cycles 4..0, so one puff per 5 updates.
             denseSmokeCountdown--;
-            if (denseSmokeCountdown < 0) { denseSmokeCountdown = 4; }
+            if (denseSmokeCountdown < 0) { denseSmokeCountdown = Konstanten.DenseSmokeDelay; }
             // Light smoke cycles 8..0, so one puff per 9 updates. Decoys leave a thinner trail
             // than missiles.
             lightSmokeCountdown--;
-            if (lightSmokeCountdown < 0) { lightSmokeCountdown = 8; }
+            if (lightSmokeCountdown < 0) { lightSmokeCountdown = Konstanten.LightSmokeDelay; }
             updateExhaustFX();
 
             updateRotorFX();
@@ -189,16 +189,16 @@ namespace AirSuP.SceneSinglePlayer
         //Explosion in Missiles
         public void addMissileExplosion(Vector2 position)
         {
-            for (int i = 0; i < 16; i++) { AddExplosionSparks(position, 60, 0.23f); }
-            for (int i = 0; i < 4; i++) { AddExplosionFireball(position, 80, 0.23f); }
+            for (int i = 0; i < 16; i++) { AddExplosionSparks(position, 60, Konstanten.LayerDepthAirborneExFlame); }
+            for (int i = 0; i < 4; i++) { AddExplosionFireball(position, 80, Konstanten.LayerDepthAirborneExFlame); }
         }
 
         //Explosion in Fighters
         public void addAircraftExplosion(Vector2 position)
         {
-            for (int i = 0; i < 16; i++) { AddExplosionSparks(position, 60, 0.23f); }
-            for (int i = 0; i < 8; i++) { AddExplosionFireball(position, 80, 0.23f); }
-            for (int i = 0; i < 1; i++) { AddExplosionSmoke(position, 100, 0.24f); }
+            for (int i = 0; i < 16; i++) { AddExplosionSparks(position, 60, Konstanten.LayerDepthAirborneExFlame); }
+            for (int i = 0; i < 8; i++) { AddExplosionFireball(position, 80, Konstanten.LayerDepthAirborneExFlame); }
+            for (int i = 0; i < 1; i++) { AddExplosionSmoke(position, 100, Konstanten.LayerDepthAirborneExSmoke); }
         }
 
         //Explosion in Ground Targets
@@ -206,11 +206,11 @@ namespace AirSuP.SceneSinglePlayer
         {
             // Ground targets use depth 0.43/0.44 instead of 0.23/0.24, so their explosions sort
             // separately from air explosions.
-            for (int i = 0; i < 24; i++) { AddExplosionSparks(position, 60, 0.43f); }
-            for (int i = 0; i < 16; i++) { AddExplosionFireball(position, 80, 0.43f); }
+            for (int i = 0; i < 24; i++) { AddExplosionSparks(position, 60, Konstanten.LayerDepthGroundExFlame); }
+            for (int i = 0; i < 16; i++) { AddExplosionFireball(position, 80, Konstanten.LayerDepthGroundExFlame); }
             // The 0.001 step gives each of the 6 puffs its own depth (0.440 to 0.445), so their
             // overlap order is fixed.
-            for (int i = 0; i < 6; i++) { AddExplosionSmoke(position, 100, 0.44f + i * 0.001f); }
+            for (int i = 0; i < 6; i++) { AddExplosionSmoke(position, 100, Konstanten.LayerDepthGroundExSmoke + i * 0.001f); }
         }
 
 
@@ -449,7 +449,7 @@ namespace AirSuP.SceneSinglePlayer
                 if (displayArea.Intersects(viewPort))
                 {
                     spriteBatch.Draw(damageMarkerSprite.textur, position, new Rectangle?(damageMarkerSprite.sourceRectangle)
-                        , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, 0.450f);
+                        , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthDamageMarker);
                 }
                 // Removed whether or not it was visible, so an off-screen one-shot marker is
                 // simply dropped.
@@ -466,7 +466,7 @@ namespace AirSuP.SceneSinglePlayer
                 if (displayArea.Intersects(viewPort))
                 {
                     spriteBatch.Draw(damageMarkerSprite.textur, position, new Rectangle?(damageMarkerSprite.sourceRectangle)
-                        , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, 0.450f);
+                        , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthDamageMarker);
                 }
             }
         }
@@ -478,7 +478,7 @@ namespace AirSuP.SceneSinglePlayer
                 position = repairMarkers.ElementAt(i);
                 // Repair markers are drawn without culling.
                 spriteBatch.Draw(repairMarkerSprite.textur, position, new Rectangle?(repairMarkerSprite.sourceRectangle)
-                        , Color.White, 0, repairMarkerSprite.mitteOffset, 1f, SpriteEffects.None, 0.300f);
+                        , Color.White, 0, repairMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthRepairMarker);
 
                 repairMarkers.RemoveAt(i); //nur einen Animationszyklus
             }
@@ -509,11 +509,11 @@ namespace AirSuP.SceneSinglePlayer
             flame.origin = new Vector2(flame.textur.Width / 2, flame.textur.Height / 2);
             // pHeading is in degrees.
             flame.rotation = MathHelper.ToRadians(pHeading);
-            flame.maxAlter = 100;
+            flame.maxAlter = Konstanten.ExhaustEffectTTL;
             flame.timeAlive = 0;
             flame.Scaling = 1.0f;
             flame.ModColor = Color.White;
-            flame.layerDepth = 0.23f;
+            flame.layerDepth = Konstanten.LayerDepthAirborneExFlame;
 
             exhaustFlames.Add(flame);
         }
@@ -527,11 +527,11 @@ namespace AirSuP.SceneSinglePlayer
             denseSmoke.textur = txt_smoke;
             denseSmoke.origin = new Vector2(denseSmoke.textur.Width / 2, denseSmoke.textur.Height / 2);
             denseSmoke.rotation = MathHelper.ToRadians(pHeading);
-            denseSmoke.maxAlter = 100;
+            denseSmoke.maxAlter = Konstanten.ExhaustEffectTTL;
             denseSmoke.timeAlive = 0;
             denseSmoke.Scaling = 0.5f;
             denseSmoke.ModColor = Color.White;
-            denseSmoke.layerDepth = 0.24f;
+            denseSmoke.layerDepth = Konstanten.LayerDepthAirborneExSmoke;
 
             exhaustSmoke.Add(denseSmoke);
         }
@@ -545,11 +545,11 @@ namespace AirSuP.SceneSinglePlayer
             lightSmoke.textur = txt_smoke;
             lightSmoke.origin = new Vector2(lightSmoke.textur.Width / 2, lightSmoke.textur.Height / 2);
             lightSmoke.rotation = MathHelper.ToRadians(pHeading);
-            lightSmoke.maxAlter = 100;
+            lightSmoke.maxAlter = Konstanten.ExhaustEffectTTL;
             lightSmoke.timeAlive = 0;
             lightSmoke.Scaling = 0.5f;
             lightSmoke.ModColor = Color.White;
-            lightSmoke.layerDepth = 0.24f;
+            lightSmoke.layerDepth = Konstanten.LayerDepthAirborneExSmoke;
 
             exhaustSmoke.Add(lightSmoke);
         }
@@ -646,7 +646,7 @@ namespace AirSuP.SceneSinglePlayer
             for (int i = heloRotors.Count - 1; i >= 0; i--)
             {
                 pos = heloRotors.ElementAt(i);
-                spriteBatch.Draw(txt_rotor, pos, null, Color.White, rot, origin, 1f, SpriteEffects.None, 0.310f);
+                spriteBatch.Draw(txt_rotor, pos, null, Color.White, rot, origin, 1f, SpriteEffects.None, Konstanten.LayerDepthEnemyHeloRotors);
 
                 // Entries must be added again each frame, otherwise the rotor disappears.
                 heloRotors.RemoveAt(i); //nur einen Animationszyklus
@@ -660,7 +660,7 @@ namespace AirSuP.SceneSinglePlayer
             // High clouds sit at depth 0.101, 0.102 and so on, one step per cloud for a fixed
             // overlap order. With 190 or more clouds they reach the 0.290 range used by low
             // clouds.
-            float layerDepth = 0.100f;
+            float layerDepth = Konstanten.LayerDepthCloudsHigh;
             // High clouds drift faster (0.5 px per update) than low ones (0.2), which gives a
             // parallax feel.
             Vector2 velocity = new Vector2(0.5f, 0f);
@@ -677,7 +677,7 @@ namespace AirSuP.SceneSinglePlayer
         {
             Texture2D texture = txt_cloud;
             Color color = Color.White;
-            float layerDepth = 0.290f;
+            float layerDepth = Konstanten.LayerDepthCloudsLow;
             Vector2 velocity = new Vector2(0.2f, 0f);
 
             float layerDepthIncrement = 0f;
