@@ -689,7 +689,7 @@ namespace AirSuP.SceneMenu
                 HilfsKlasse.berechneGeschwindigkeitsVektor(pAircraft.Heading, pAircraft.Velocity);
 
             //Ausgabe der Bewegung im min(Flieger, Vector) bleiben
-            Single myNeuBewegung = (Single)Math.Min(pAircraft.VMax, pAircraft.VelocityVector.Length());
+            Single myNeuBewegung = Math.Min(pAircraft.VMax, pAircraft.VelocityVector.Length());
             // Capping the stored speed at VMax also caps the velocity vector built from it next
             // frame. For example, 10.3 with VMax 10 is stored as 10.
             pAircraft.Velocity = myNeuBewegung;

@@ -541,7 +541,7 @@ namespace AirSuP.SceneMenu
 		{
 			// The source rectangle crops the background to the viewport size, centred on the
 			// texture. If the viewport is larger than the texture, the offsets go negative.
-			spriteBatch.Draw(txt_background,Vector2.Zero,new Rectangle?(new Rectangle((txt_background.Width-GraphicsDevice.Viewport.Width)/2,(txt_background.Height-GraphicsDevice.Viewport.Height)/2,GraphicsDevice.Viewport.Width,GraphicsDevice.Viewport.Height)),Color.White,0f,Vector2.Zero,1,SpriteEffects.None,Konstanten.LayerDepthMenuBackground);
+			spriteBatch.Draw(txt_background,Vector2.Zero,new Rectangle((txt_background.Width-GraphicsDevice.Viewport.Width)/2,(txt_background.Height-GraphicsDevice.Viewport.Height)/2,GraphicsDevice.Viewport.Width,GraphicsDevice.Viewport.Height),Color.White,0f,Vector2.Zero,1,SpriteEffects.None,Konstanten.LayerDepthMenuBackground);
 		}
 
 		private void DrawMenuTitle()
@@ -582,7 +582,7 @@ namespace AirSuP.SceneMenu
 				else
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(MainMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
+					spriteBatch.Draw(MainMenuEntries.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				}
 			}
 		}
@@ -805,7 +805,7 @@ namespace AirSuP.SceneMenu
 				else
 				{
 					var drawPosition=new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers);
-					spriteBatch.Draw(PauseMenuEntries.ElementAt(i),new Vector2(myMainMenuPosition.X,myMainMenuPosition.Y+vers),null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
+					spriteBatch.Draw(PauseMenuEntries.ElementAt(i),drawPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 				}
 			}
 		}

@@ -448,7 +448,7 @@ namespace AirSuP.SceneSinglePlayer
 
                 if (displayArea.Intersects(viewPort))
                 {
-                    spriteBatch.Draw(damageMarkerSprite.textur, position, new Rectangle?(damageMarkerSprite.sourceRectangle)
+                    spriteBatch.Draw(damageMarkerSprite.textur, position, damageMarkerSprite.sourceRectangle
                         , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthDamageMarker);
                 }
                 // Removed whether or not it was visible, so an off-screen one-shot marker is
@@ -465,7 +465,7 @@ namespace AirSuP.SceneSinglePlayer
 
                 if (displayArea.Intersects(viewPort))
                 {
-                    spriteBatch.Draw(damageMarkerSprite.textur, position, new Rectangle?(damageMarkerSprite.sourceRectangle)
+                    spriteBatch.Draw(damageMarkerSprite.textur, position, damageMarkerSprite.sourceRectangle
                         , Color.White, 0, damageMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthDamageMarker);
                 }
             }
@@ -477,7 +477,7 @@ namespace AirSuP.SceneSinglePlayer
             {
                 position = repairMarkers.ElementAt(i);
                 // Repair markers are drawn without culling.
-                spriteBatch.Draw(repairMarkerSprite.textur, position, new Rectangle?(repairMarkerSprite.sourceRectangle)
+                spriteBatch.Draw(repairMarkerSprite.textur, position, repairMarkerSprite.sourceRectangle
                         , Color.White, 0, repairMarkerSprite.mitteOffset, 1f, SpriteEffects.None, Konstanten.LayerDepthRepairMarker);
 
                 repairMarkers.RemoveAt(i); //nur einen Animationszyklus
