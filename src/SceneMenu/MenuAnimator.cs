@@ -308,7 +308,7 @@ namespace AirSuP.SceneMenu
             AOenemyAircraft pilot = null;
             AOenemyAircraft prey = null;
             AOenemyAircraft hunter = null;
-            List<AOmissile> prayMissiles = null;
+            List<AOmissile> preyMissiles = null;
             List<AOmissile> hunterMissiles = null;
             List<AOmissile> pilotMissiles = null;
 
@@ -317,28 +317,28 @@ namespace AirSuP.SceneMenu
             prey = fighter2;
             hunter = fighter3;
             pilotMissiles = fighter1Missiles;
-            prayMissiles = fighter2Missiles;
+            preyMissiles = fighter2Missiles;
             hunterMissiles = fighter3Missiles;
             //Aktualisieren
-            updateFighter(pilot, prey, hunter, pilotMissiles, prayMissiles, hunterMissiles);
+            updateFighter(pilot, prey, hunter, pilotMissiles, preyMissiles, hunterMissiles);
 
             pilot = fighter2;
             prey = fighter3;
             hunter = fighter1;
             pilotMissiles = fighter2Missiles;
-            prayMissiles = fighter3Missiles;
+            preyMissiles = fighter3Missiles;
             hunterMissiles = fighter1Missiles;
             //Aktualisieren
-            updateFighter(pilot, prey, hunter, pilotMissiles, prayMissiles, hunterMissiles);
+            updateFighter(pilot, prey, hunter, pilotMissiles, preyMissiles, hunterMissiles);
 
             pilot = fighter3;
             prey = fighter1;
             hunter = fighter2;
             pilotMissiles = fighter3Missiles;
-            prayMissiles = fighter1Missiles;
+            preyMissiles = fighter1Missiles;
             hunterMissiles = fighter2Missiles;
             //Aktualisieren
-            updateFighter(pilot, prey, hunter, pilotMissiles, prayMissiles, hunterMissiles);
+            updateFighter(pilot, prey, hunter, pilotMissiles, preyMissiles, hunterMissiles);
         }
 
 

@@ -600,13 +600,13 @@ namespace AirSuP.SceneMenu
 			for(var i=0;i<MissionSelectMenuEntries.Count;i++)
 			{
 				Vector2 zeichenPosition;
-				float zeichenSkalierung,zeichenDepetto;
+				float zeichenSkalierung,zeichenTiefe;
 				//wenn eintrag selected, dann ganz normal
 				if(aktuelleLevelSelection==i)
 				{
 					zeichenPosition=myMittelpunkt;
 					zeichenSkalierung=1f;
-					zeichenDepetto=Konstanten.LayerDepthMenuSelection;
+					zeichenTiefe=Konstanten.LayerDepthMenuSelection;
 				}
 				//wenn eintrag nicht selected, dann den skalierten und verschobenen zeichnen
 				else
@@ -619,24 +619,24 @@ namespace AirSuP.SceneMenu
 					if(abstand>0){verschiebung+=myNewGameKonstanterOffSetAufschlagRechts;}
 					zeichenPosition=new Vector2(myMittelpunkt.X+verschiebung,myMittelpunkt.Y);
 					zeichenSkalierung=0.5f;
-					zeichenDepetto=Konstanten.LayerDepthMenuEntry;
+					zeichenTiefe=Konstanten.LayerDepthMenuEntry;
 				}
-				spriteBatch.Draw(MissionSelectMenuEntries.ElementAt(i),zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenDepetto);
+				spriteBatch.Draw(MissionSelectMenuEntries.ElementAt(i),zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenTiefe);
 				//menu-eintraege uebereilander zeichnen
 				if(((Spiel)Game).isDemoLocked(i))
 				{
 					// Marks are drawn 0.001 in front of their preview so they stay on top with
 					// BackToFront sorting. Only one mark is shown per preview, and the demo lock
 					// wins over the level lock, which wins over completed.
-					spriteBatch.Draw(txt_demoLocked,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenDepetto-0.001f);
+					spriteBatch.Draw(txt_demoLocked,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenTiefe-0.001f);
 				}
 				else if(((Spiel)Game).isLevelLocked(i))
 				{
-					spriteBatch.Draw(txt_levelLocked,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenDepetto-0.001f);
+					spriteBatch.Draw(txt_levelLocked,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenTiefe-0.001f);
 				}
 				else if(((Spiel)Game).isLevelCompleted(i))
 				{
-					spriteBatch.Draw(txt_levelCompleted,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenDepetto-0.001f);
+					spriteBatch.Draw(txt_levelCompleted,zeichenPosition,null,Color.White,0,Vector2.Zero,zeichenSkalierung,SpriteEffects.None,zeichenTiefe-0.001f);
 				}
 			}
 		}
@@ -730,14 +730,14 @@ namespace AirSuP.SceneMenu
 			// The small keys page at scale 0.5 sits half a panel width left of the centred panel.
 			// The small controls page starts at the right edge of the centred panel.
 			var howToKeysPosition=new Vector2(howToControlsPosition.X-txt_howToControls.Width/2,howToControlsPosition.Y);
-			var plusTwoPosition=new Vector2(howToControlsPosition.X+txt_howToControls.Width,howToControlsPosition.Y);
+			var howToControlsSmallPosition=new Vector2(howToControlsPosition.X+txt_howToControls.Width,howToControlsPosition.Y);
 			// draw tasten keys
 			spriteBatch.Draw(txt_keys_howToMenu,Vector2.Zero,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthHUD);
 			//draw sub-menu
 			if(aktuelleAuswahl==0)
 			{
 				spriteBatch.Draw(txt_howToKeys,howToControlsPosition,null,Color.White,0,Vector2.Zero,1f,SpriteEffects.None,Konstanten.LayerDepthMenuSelection);
-				spriteBatch.Draw(txt_howToControls,plusTwoPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
+				spriteBatch.Draw(txt_howToControls,howToControlsSmallPosition,null,Color.White,0,Vector2.Zero,0.5f,SpriteEffects.None,Konstanten.LayerDepthMenuEntry);
 			}
 			else
 			{

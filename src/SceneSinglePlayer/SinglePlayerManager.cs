@@ -1028,9 +1028,9 @@ namespace AirSuP.SceneSinglePlayer
 
             for ( int i = playerDecoys.Count -1 ; i >= 0 ; i-- )
             {
-                AOplayerDecoy missile = playerDecoys.ElementAt<AOplayerDecoy>(i);
+                AOplayerDecoy decoy = playerDecoys.ElementAt<AOplayerDecoy>(i);
 
-                if ( missile.IsAlive == false )
+                if ( decoy.IsAlive == false )
                 {
                     playerDecoys.RemoveAt( i );
                 }
@@ -1133,9 +1133,9 @@ namespace AirSuP.SceneSinglePlayer
 
             for ( int i = playerDecoys.Count -1 ; i >= 0 ; i-- )
             {
-                AOplayerDecoy missile = playerDecoys.ElementAt<AOplayerDecoy>(i);
+                AOplayerDecoy decoy = playerDecoys.ElementAt<AOplayerDecoy>(i);
 
-                if ( missile.IsAlive == false )
+                if ( decoy.IsAlive == false )
                 {
                     playerDecoys.RemoveAt( i );
                 }
