@@ -250,14 +250,14 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles   = new List<AOmissile>();
             enemyEngineers  = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 740, 540 ),130,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 790, 850 ), 130, 600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 740, 540 ),130,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 790, 850 ), 130, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
 
-            // Arguments after the texture: heading 130, spawn-related value 1800 and 0, then the
-            // fighter and missile types its aircraft use.
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 780, 670 ), ref txt_AirbaseSea, 130, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            // Arguments after the texture: heading 130, the launch delay and a first countdown of 0,
+            // then the fighter and missile types its aircraft use.
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 780, 670 ), ref txt_AirbaseSea, 130, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 550, 640 ), 130, 1200, ref txt_HQbaseSea ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 550, 640 ), 130, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
 
             playerDecoys        = new List<AOplayerDecoy>();
             playerAAMissiles    = new List<AOmissile>();
@@ -302,15 +302,15 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1010, 1200 ), 0,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1090, 1100 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1210, 1025 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1010, 1200 ), 0,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1090, 1100 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1210, 1025 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 880, 1160 ), ref txt_AirbaseLand, 30, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1090, 940), ref txt_AirbaseLand, 60, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 880, 1160 ), ref txt_AirbaseLand, 30, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1090, 940), ref txt_AirbaseLand, 60, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1217, 765 ), 0, 1200, ref txt_HQbaseLand ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 988, 765 ), 220, 1200, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1217, 765 ), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 988, 765 ), 220, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
             playerDecoys        = new List<AOplayerDecoy>();
             playerAAMissiles    = new List<AOmissile>();
@@ -343,17 +343,17 @@ namespace AirSuP.SceneSinglePlayer
         enemyMissiles = new List<AOmissile>();
         enemyEngineers = new List<AOenemyEngineer>();
 
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 693 , 660 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 996 , 1100 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1276 , 825 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1340, 885), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1907, 1168), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1793, 1427), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 693 , 660 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 996 , 1100 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1276 , 825 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1340, 885), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1907, 1168), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1793, 1427), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 870, 960), ref txt_AirbaseLand, 130, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 385), ref txt_AirbaseSea, 120, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 870, 960), ref txt_AirbaseLand, 130, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 385), ref txt_AirbaseSea, 120, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 618, 568), 0, 1200, ref txt_HQbaseLand ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 618, 568), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
         playerDecoys = new List<AOplayerDecoy>();
         playerAAMissiles = new List<AOmissile>();
@@ -401,19 +401,19 @@ namespace AirSuP.SceneSinglePlayer
         enemyMissiles = new List<AOmissile>();
         enemyEngineers = new List<AOenemyEngineer>();
 
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 720 , 1057) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 828 , 1120 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 966 , 1126 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 895, 731), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1218, 670), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1254, 1017), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1372, 978), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830, 840), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 720 , 1057) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 828 , 1120 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 966 , 1126 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 895, 731), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1218, 670), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1254, 1017), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1372, 978), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830, 840), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 860, 960), ref txt_AirbaseLand, 120, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 860, 960), ref txt_AirbaseLand, 120, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 1044, 768), 0, 1200, ref txt_HQbaseLand ) );
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 1845, 730), 0, 1200, ref txt_HQbaseLand ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 1044, 768), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 1845, 730), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
         playerDecoys = new List<AOplayerDecoy>();
         playerAAMissiles = new List<AOmissile>();
@@ -454,20 +454,20 @@ namespace AirSuP.SceneSinglePlayer
         enemyMissiles = new List<AOmissile>();
         enemyEngineers = new List<AOenemyEngineer>();
 
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1070 , 970 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 985 , 1200 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 980 , 1330 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1124, 1430), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1280, 1260), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1280, 1360), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1490, 1375), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1350, 1620), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1070 , 970 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 985 , 1200 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 980 , 1330 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1124, 1430), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1280, 1260), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1280, 1360), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1490, 1375), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1350, 1620), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
 
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 710, 1160), ref txt_AirbaseLand,90, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1280, 820), ref txt_AirbaseLand, 90, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 710, 1160), ref txt_AirbaseLand,90, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1280, 820), ref txt_AirbaseLand, 90, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 1111, 1295), 0, 1200, ref txt_HQbaseLand ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 1111, 1295), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
         playerDecoys = new List<AOplayerDecoy>();
         playerAAMissiles = new List<AOmissile>();
@@ -514,22 +514,22 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 680 , 1445 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 620, 1520 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 680 , 1445 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 620, 1520 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 915 , 1265 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1025 , 1265 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1285 , 1265 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1390 , 1265 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 915 , 1265 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1025 , 1265 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1285 , 1265 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1390 , 1265 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1765 , 1440 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1825, 1520), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1765 , 1440 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1825, 1520), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 1475), ref txt_AirbaseLand, 45, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 1475), ref txt_AirbaseLand, 45, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 2150, 1180), 240, 1200, ref txt_HQbaseSea ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 2365, 1220), 220, 1200, ref txt_HQbaseSea ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1775, 1835), 0, 1200, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 2150, 1180), 240, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 2365, 1220), 220, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1775, 1835), 0, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
@@ -572,12 +572,12 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 630, 530), ref txt_AirbaseSea, 160, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 930, 480), ref txt_AirbaseSea, 130, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 630, 530), ref txt_AirbaseSea, 160, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 930, 480), ref txt_AirbaseSea, 130, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2150, 520), ref txt_AirbaseSea, 210, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2520, 530), ref txt_AirbaseSea, 210, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2730, 780), ref txt_AirbaseSea, 180, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2150, 520), ref txt_AirbaseSea, 210, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2520, 530), ref txt_AirbaseSea, 210, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2730, 780), ref txt_AirbaseSea, 180, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
@@ -617,22 +617,22 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1110 , 1850 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1160, 1770 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1220, 1680), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1110 , 1850 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1160, 1770 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1220, 1680), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1740 , 1600 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1860, 1565 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1980, 1536 ), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1740 , 1600 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1860, 1565 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1980, 1536 ), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2365 , 1110 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2470, 1050), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2585, 1000), 0, 600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2365 , 1110 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2470, 1050), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2585, 1000), 0, Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1300, 1840), ref txt_AirbaseLand, 45, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1900, 1720), ref txt_AirbaseLand, 45, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2540, 1220), ref txt_AirbaseLand, 00, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1300, 1840), ref txt_AirbaseLand, 45, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1900, 1720), ref txt_AirbaseLand, 45, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2540, 1220), ref txt_AirbaseLand, 00, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
@@ -678,17 +678,17 @@ namespace AirSuP.SceneSinglePlayer
         enemyMissiles = new List<AOmissile>();
         enemyEngineers = new List<AOenemyEngineer>();
 
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1234 , 573 ), 30 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 866 , 1097 ), 30 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1593 , 1424 ), 30 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1330 , 1850 ), 45 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 756 , 1720 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1234 , 573 ), 30 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 866 , 1097 ), 30 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1593 , 1424 ), 30 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1330 , 1850 ), 45 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+        enemySAMSites.Add( new GOenemySAMSite( new Vector2( 756 , 1720 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
 
-        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 910), ref txt_AirbaseSea, 30, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+        enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 965, 910), ref txt_AirbaseSea, 30, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 1068, 679), 30, 1200, ref txt_HQbaseSea ) );
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 1493, 1763), 30, 1200, ref txt_HQbaseSea ) );
-        enemyHQs.Add( new GOenemyHQ( new Vector2( 760, 1540), 00, 1200, ref txt_HQbaseSea ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 1068, 679), 30, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 1493, 1763), 30, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
+        enemyHQs.Add( new GOenemyHQ( new Vector2( 760, 1540), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseSea ) );
 
         playerDecoys = new List<AOplayerDecoy>();
         playerAAMissiles = new List<AOmissile>();
@@ -720,18 +720,18 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 320 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 440 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 560 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 880 , 1160 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 645 , 1295 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 896 , 1720 ), 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 320 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 440 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1140 , 560 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 880 , 1160 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 645 , 1295 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 896 , 1720 ), 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 695 , 450 ), ref txt_AirbaseLand, 90, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 690 , 1740 ), ref txt_AirbaseLand, 90, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 695 , 450 ), ref txt_AirbaseLand, 90, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 690 , 1740 ), ref txt_AirbaseLand, 90, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 945 , 470 ), 00, 1200, ref txt_HQbaseLand ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 710 , 1150 ), 00, 1200, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 945 , 470 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 710 , 1150 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
@@ -763,20 +763,20 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420, 840 ), 00 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1525, 970 ), 00 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1980, 1010 ), 00 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420, 840 ), 00 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1525, 970 ), 00 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1980, 1010 ), 00 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1045, 1536 ), 225 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1130, 1620 ), 225 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1205, 1710 ), 225 ,  600, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1045, 1536 ), 225 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1130, 1620 ), 225 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1205, 1710 ), 225 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseSea, ref txt_SAMturret));
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1750, 1030 ), ref txt_AirbaseLand, 240, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2220, 660 ), ref txt_AirbaseLand, 210, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1750, 1030 ), ref txt_AirbaseLand, 240, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 2220, 660 ), ref txt_AirbaseLand, 210, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1590 , 820 ), 00, 1200, ref txt_HQbaseLand ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1980 , 530 ), 00, 1200, ref txt_HQbaseLand ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1980 , 750 ), 00, 1200, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1590 , 820 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1980 , 530 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1980 , 750 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
@@ -808,25 +808,25 @@ namespace AirSuP.SceneSinglePlayer
             enemyMissiles = new List<AOmissile>();
             enemyEngineers = new List<AOenemyEngineer>();
 
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420 , 660 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1550 , 660 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1680 , 660 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 780 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 900 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 1010 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 780 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 900 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 1010 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420 , 1230 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1550 , 1230 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1680 , 1230 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));            
-            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2100 , 1800 ) , 0 ,  600, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420 , 660 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1550 , 660 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1680 , 660 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 780 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 900 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1245 , 1010 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 780 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 900 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1830 , 1010 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1420 , 1230 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1550 , 1230 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 1680 , 1230 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));            
+            enemySAMSites.Add( new GOenemySAMSite( new Vector2( 2100 , 1800 ) , 0 ,  Konstanten.EnemySAMLaunchDelay, AllAspectMissile, ref txt_SAMbaseLand, ref txt_SAMturret));
 
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1600 , 850 ), ref txt_AirbaseLand, 130, 1800, 00, EnemyFighterType, RearAspectMissile ) );
-            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1890 , 1800 ), ref txt_AirbaseLand, 270, 1800, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1600 , 850 ), ref txt_AirbaseLand, 130, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
+            enemyAirstrips.Add( new GOenemyAirstrip( new Vector2( 1890 , 1800 ), ref txt_AirbaseLand, 270, Konstanten.EnemyAircraftLaunchDelay, 00, EnemyFighterType, RearAspectMissile ) );
 
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1390 , 860 ), 00, 1200, ref txt_HQbaseLand ) );
-            enemyHQs.Add( new GOenemyHQ( new Vector2( 1560 , 1000 ), 00, 1200, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1390 , 860 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
+            enemyHQs.Add( new GOenemyHQ( new Vector2( 1560 , 1000 ), 00, Konstanten.EnemyEngineerLaunchDelay, ref txt_HQbaseLand ) );
 
             playerDecoys = new List<AOplayerDecoy>();
             playerAAMissiles = new List<AOmissile>();
