@@ -21,8 +21,7 @@ namespace AirSuP.SceneSinglePlayer
             Matrix tmpMatrix = Matrix.CreateRotationZ(tmpRichtung);
 
             // Geschwindigkeitsvektor berechnen
-            Vector2 outputVektor = new Vector2();
-            outputVektor = Vector2.Transform(inputVektor, tmpMatrix);
+            Vector2 outputVektor = Vector2.Transform(inputVektor, tmpMatrix);
             outputVektor *= pGeschwindigkeit;
             return outputVektor;
         }
