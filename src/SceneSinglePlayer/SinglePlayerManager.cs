@@ -1548,7 +1548,7 @@ namespace AirSuP.SceneSinglePlayer
         /// </summary>
         private void updateAOplayerDecoys()
         {
-            //this is quite similar to absplayerAAMS
+            //this is quite similar to updateAOplayerAAMs
 
             foreach ( AOplayerDecoy m in playerDecoys )
             {
